@@ -7,10 +7,11 @@ public class GUI_DragonBall : MonoBehaviour {
 	void OnEnable()
 	{
 		print(gameObject.name + " OnEnable");
+		set_ItemLevel();
 	}
 
 	/// <summary>
-	/// set_ItemLevel has no body, so this currently has no effect.
+	/// Redraws the gauges for the dragon item's level.
 	/// </summary>
 	public void inc_ItemLevel()
 	{		
@@ -19,6 +20,10 @@ public class GUI_DragonBall : MonoBehaviour {
 
 	void set_ItemLevel()
 	{	
+		// The dragon item is equip slot 3: gauges 0..level-1 are shown, the rest hidden.
+		int level = GameRecord.Instance.equipItems[3];
+		for(int i = 0; i < gui_levelGage.Length; i++)
+			NGUITools.SetActive(gui_levelGage[i], i < level);
 	}
 	
 

@@ -136,10 +136,10 @@ public class GameRecord {
 	
 	public void Reset(){
         DebugX.Log("[GameRecord] Reset() ");	
-		// Removes every key, including the defaults the constructor seeded. They are not seeded
-		// again and the instance is kept, so until the next launch reads fall back to PlayerPrefs
-		// defaults: Life reads 0 instead of 5, and IsMusic reads 0.
+		// Removes every key, then seeds the first-launch defaults again (Life 5, IsMusic 1, ...);
+		// the instance and its arrays are kept.
 		PlayerPrefs.DeleteAll();
+		new GameRecord();
 		// ---------------------------------------
 		// reset all item
 		for(int i = 0 ; i < playerItems.Length ; i++) {			

@@ -5,6 +5,9 @@ using System.Collections.Generic;
 // 객체 모음
 public static class Global
 {
+	// Character numbers that play their own sounds: 4 is the cat.
+	public static class ePlayer { public const int Cat = 4; }
+
 	/// <summary>
 	/// -1 means no player has been chosen yet; Reset() restores this value.
 	/// </summary>
@@ -313,6 +316,7 @@ public class GameUIController : MonoBehaviour
 			_curStarType = starType;
 		}
 
+		onUpdate_StarItem();
 	}
 
 	// 갱신

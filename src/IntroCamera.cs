@@ -4,6 +4,11 @@ public class IntroCamera : MonoBehaviour
 {
 	public int _state = 0;
 
+	void Awake()
+	{
+		Global.introCamera = gameObject;
+	}
+
 	void OnEnable()
 	{
 

@@ -397,10 +397,14 @@ public class Player : MonoBehaviour
         // that sets isEnableInput elsewhere is overwritten on the next Update.
         isEnableInput = true;
 
-        if (Global.cameraScript._state == CameraScript.eCameraState.Intro)
+        if (Global.cameraScript._state == SimpleCamera.eState.Intro)
             isEnableInput = false;
 
         if (isDead)
+            isEnableInput = false;
+
+        // Distance, alerts and tutorial steps count only in a run, not on the title or select screens.
+        if (Global.gameController.GetState() != GameController.eGameState.Play)
             isEnableInput = false;
 
         if (isEnableInput)
@@ -618,7 +622,7 @@ public class Player : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
         {
-            if (Global.cameraScript._state == CameraScript.eCameraState.Game)
+            if (Global.cameraScript._state == SimpleCamera.eState.Game)
             {
                 // 가속도계 필터링(지나친 흔들림 방지)
                 _inputAccel = (_inputAccel + Input.acceleration) * 0.5f;
@@ -644,7 +648,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            if (Global.cameraScript._state == CameraScript.eCameraState.Game)
+            if (Global.cameraScript._state == SimpleCamera.eState.Game)
             {
                 // 컴퓨터에서는 키보드로 인풋을 받는다.
                 moveDirection.x = Input.GetAxis("Horizontal");
@@ -749,7 +753,7 @@ public class Player : MonoBehaviour
 
         // This zeroing of z is immediately undone on the next line, so only the sideways component
         // is actually suppressed outside Play.
-        if (Global.cameraScript._state != CameraScript.eCameraState.Game || Global.gameController.GetState() != GameController.eGameState.Play)
+        if (Global.cameraScript._state != SimpleCamera.eState.Game || Global.gameController.GetState() != GameController.eGameState.Play)
         {
             moveDirection.x = 0;
             moveDirection.z = 0;
@@ -803,7 +807,7 @@ public class Player : MonoBehaviour
 
 
         // 좌, 우로 움직이기 제한
-        if(Global.cameraScript._state == CameraScript.eCameraState.Game)
+        if(Global.cameraScript._state == SimpleCamera.eState.Game)
         {
             canMoveRight = true;
             canMoveLeft = true;
@@ -841,7 +845,7 @@ public class Player : MonoBehaviour
     {
         // While the camera is in the Ready state, all trigger contacts are ignored so the player
         // cannot die or pick up turns during setup.
-        if (Global.mainCamera && Global.cameraScript._state == CameraScript.eCameraState.Ready)
+        if (Global.mainCamera && Global.cameraScript._state == SimpleCamera.eState.Ready)
             return;
 
         if (other.tag == "Dead Zone")
@@ -1534,8 +1538,9 @@ public class Player : MonoBehaviour
         characterMotor.enabled = false;
         characterController.enabled = false;
 
-        // The tutorial goes straight to game over; normal play offers a continue.
-        if (Global.tutorialController.IsTutorialStart())
+        // The tutorial and the Kakao build, which has no continue popup, go straight to game over;
+        // normal play offers a continue.
+        if (Global.tutorialController.IsTutorialStart() || GameConstant.FOR_KAKAO == 1)
             StartCoroutine("Wait_ShowGameOver");
         else
             StartCoroutine("Wait_ShowContinue");
@@ -1586,7 +1591,7 @@ public class Player : MonoBehaviour
         StartCoroutine("Wait_ContinueBlink", 6.0f);
 
         // The camera state is forced to Game so input and lateral movement resume at once.
-        Global.cameraScript._state = CameraScript.eCameraState.Game;
+        Global.cameraScript._state = SimpleCamera.eState.Game;
     }
     #endregion
 

@@ -47,7 +47,7 @@ public class PlayerItem : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		// Back/HUD transition state : PlayerItem Off --
-		if(Global.mainCamera && Global.cameraScript._state == CAMERA_STATE.ZOOMIN)
+		if(Global.mainCamera && Global.cameraScript._state == SimpleCamera.eState.ZoomIn)
 			return;
 		
 		if (other.tag == "Coin")

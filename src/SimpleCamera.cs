@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class SimpleCamera : MonoBehaviour
 {
+	// The values of _state; Fall and ZoomIn are states this camera never enters itself.
+	public static class eState { public const int Title = 0, Ready = 0, Intro = 1, Game = 2, Run = 2, Fall = 3, ZoomIn = 4; }
+
 	public Transform whoToLookAt;
 	public int _state = 0;
 	

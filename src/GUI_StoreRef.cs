@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the store reference panel that GameUIController holds.
+/// </summary>
+public class GUI_StoreRef : MonoBehaviour
+{
+}

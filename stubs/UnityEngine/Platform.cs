@@ -1,0 +1,209 @@
+// Stand-in for the Unity engine: Time, Input, PlayerPrefs, Application, Screen, Debug, Social and their enums.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float timeScale = 1f;
+		public static float time { get { return (float)Engine.time; } }
+		public static float deltaTime { get { return timeScale / 60f; } }
+		public static float realtimeSinceStartup { get { return Engine.frameCount / 60f; } }
+		public static int frameCount { get { return Engine.frameCount; } }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+	}
+
+	/// Input state as the start sets it: axes stay until changed; key and mouse presses last one frame.
+	public static class Input
+	{
+		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly Dictionary<KeyCode, int> keys = new Dictionary<KeyCode, int>();
+		static readonly Dictionary<int, int> buttons = new Dictionary<int, int>();
+		public static Vector3 acceleration { get; set; }
+		public static Vector3 mousePosition { get; set; }
+
+		public static void SetAxis(string name, float value) { axes[name] = value; }
+		public static void PressKey(KeyCode key) { keys[key] = Engine.InputFrame; }
+		public static void PressMouseButton(int button) { buttons[button] = Engine.InputFrame; }
+
+		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
+		public static float GetAxisRaw(string name) { return GetAxis(name); }
+		public static bool GetKeyDown(KeyCode key) { return keys.ContainsKey(key); }
+		public static bool GetKey(KeyCode key) { return keys.ContainsKey(key); }
+		public static bool GetButtonDown(string name) { return name == "Jump" && keys.ContainsKey(KeyCode.Space); }
+		public static bool GetButton(string name) { return GetButtonDown(name); }
+		public static bool GetMouseButtonDown(int button) { return buttons.ContainsKey(button); }
+		public static bool GetMouseButton(int button) { return buttons.ContainsKey(button); }
+		public static int touchCount { get { return 0; } }
+
+		internal static void EndFrame(int frame)
+		{
+			foreach (KeyCode k in new List<KeyCode>(keys.Keys)) if (keys[k] <= frame) keys.Remove(k);
+			foreach (int b in new List<int>(buttons.Keys)) if (buttons[b] <= frame) buttons.Remove(b);
+		}
+		internal static void Reset()
+		{
+			axes.Clear(); keys.Clear(); buttons.Clear();
+			acceleration = Vector3.zero; mousePosition = Vector3.zero;
+		}
+	}
+
+	/// Kept in memory and, once Load has named a file, written there by Save (one "key<TAB>type<TAB>value" line each).
+	public static class PlayerPrefs
+	{
+		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		static string path;
+
+		public static void Load(string file)
+		{
+			path = file;
+			values.Clear();
+			if (!File.Exists(file)) return;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] p = line.Split('\t');
+				if (p.Length < 3) continue;
+				string v = Unescape(p[2]);
+				values[Unescape(p[0])] = p[1] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
+					: p[1] == "f" ? (object)float.Parse(v, CultureInfo.InvariantCulture) : v;
+			}
+		}
+		public static void Save()
+		{
+			if (path == null) return;
+			StringBuilder sb = new StringBuilder();
+			foreach (KeyValuePair<string, object> kv in values)
+			{
+				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				sb.Append(Escape(kv.Key)).Append('\t').Append(type).Append('\t').Append(Escape(v)).Append('\n');
+			}
+			File.WriteAllText(path, sb.ToString());
+		}
+		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
+		static string Unescape(string s)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (s[i] == '\\' && i + 1 < s.Length) { i++; sb.Append(s[i] == 't' ? '\t' : s[i] == 'n' ? '\n' : s[i]); }
+				else sb.Append(s[i]);
+			}
+			return sb.ToString();
+		}
+		internal static void Reset() { values.Clear(); path = null; }
+
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static void DeleteKey(string key) { values.Remove(key); }
+		public static void DeleteAll() { values.Clear(); }
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static void SetFloat(string key, float value) { values[key] = value; }
+		public static void SetString(string key, string value) { values[key] = value; }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
+		Android = 11, LinuxPlayer = 13, WebGLPlayer = 17, LinuxEditor = 16
+	}
+
+	public enum SystemLanguage
+	{
+		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
+		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
+		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
+		Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
+	}
+
+	public static class Application
+	{
+		public static RuntimePlatform platform = RuntimePlatform.LinuxEditor;
+		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		public static int targetFrameRate = -1;
+		public static string loadedLevelName = "";
+		public static bool isEditor { get { return platform == RuntimePlatform.LinuxEditor || platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
+		/// Loads the scene at the end of the current frame.
+		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
+		internal static void Reset()
+		{
+			platform = RuntimePlatform.LinuxEditor; systemLanguage = SystemLanguage.English;
+			targetFrameRate = -1; loadedLevelName = "";
+		}
+	}
+
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+
+	public sealed class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+
+	public static class Screen
+	{
+		public static int width = 720, height = 1280;
+		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		internal static void Reset()
+		{
+			width = 720; height = 1280; orientation = ScreenOrientation.Portrait; sleepTimeout = SleepTimeout.SystemSetting;
+		}
+	}
+
+	public static class Debug
+	{
+		public static bool isDebugBuild { get { return true; } }
+		static void Write(string line) { if (Engine.Log != null) Engine.Log(line); }
+		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Write("Warning: " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Write("Error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception e) { Write("Exception: " + e); }
+	}
+
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		string userName { get; }
+		void Authenticate(Action<bool> callback);
+	}
+
+	/// No social platform is signed in.
+	public static class Social
+	{
+		sealed class NoUser : ILocalUser
+		{
+			public bool authenticated { get { return false; } }
+			public string userName { get { return ""; } }
+			public void Authenticate(Action<bool> callback) { callback(false); }
+		}
+		public static ILocalUser localUser { get; } = new NoUser();
+		public static void ShowLeaderboardUI() { Debug.Log("Social: no signed-in user, no leaderboard shown"); }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+}
