@@ -73,6 +73,11 @@ public class Commands
 				GameObject me = Global.player.GetControlPlayer();
 				GameObject other = Nearest(me, arg);
 				string msg = w[0] == "touch" ? "OnTriggerEnter" : "OnTriggerExit";
+				// As with the engine's physics, a switched-off collider meets nothing.
+				if (!me.GetComponent<Collider>().enabled || !other.GetComponent<Collider>().enabled) {
+					Console.WriteLine("no contact: a collider is off");
+					break;
+				}
 				other.SendMessage(msg, me.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 				me.SendMessage(msg, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 				Console.WriteLine((w[0] == "touch" ? "entered " : "left ") + PathOf(other) + " at " + other.transform.position);
@@ -80,6 +85,10 @@ public class Commands
 			}
 			case "bump": {
 				GameObject other = Nearest(Global.player.gameObject, arg);
+				if (!Global.player.collider.enabled) {
+					Console.WriteLine("no contact: the controller is off");
+					break;
+				}
 				Global.player.SendMessage("OnControllerColliderHit", new ControllerColliderHit(other.GetComponent<Collider>()), SendMessageOptions.DontRequireReceiver);
 				Console.WriteLine("bumped " + PathOf(other));
 				break;
@@ -148,9 +157,10 @@ public class Commands
 		return best;
 	}
 
+	/// <summary>The nearest active object with a collider of that name (a clone counts) or tag.</summary>
 	static GameObject Nearest(GameObject me, string nameOrTag)
 	{
-		GameObject best = Engine.Objects.Where(o => o && o != me && o.activeInHierarchy && (o.name == nameOrTag || o.tag == nameOrTag) && o.GetComponent<Collider>() != null)
+		GameObject best = Engine.Objects.Where(o => o && o != me && o.activeInHierarchy && (o.name == nameOrTag || o.name == nameOrTag + "(Clone)" || o.tag == nameOrTag) && o.GetComponent<Collider>() != null)
 			.OrderBy(o => (o.transform.position - me.transform.position).sqrMagnitude).FirstOrDefault();
 		if (best == null) throw new ArgumentException("no active collider named or tagged " + nameOrTag);
 		return best;

@@ -152,9 +152,12 @@ public static class Scenes
 
 	static Type Collider = typeof(BoxCollider);
 
+	/// <summary>A prefab: kept under an inactive holder, so only its clones take part.</summary>
 	static GameObject Prefab(string name, params Type[] comps)
 	{
-		return Node(Node(null, "Prefabs"), name, comps);
+		GameObject holder = Node(null, "Prefabs");
+		hidden.Add(holder);
+		return Node(holder, name, comps);
 	}
 
 	/// <summary>A manager object in the scene unless one survived the last load.</summary>
@@ -357,6 +360,13 @@ public static class Scenes
 
 		ui.gui_GamePause = Ui("UI (Pause)", out p);
 		Buttons(p, gp, "Button_Resume", "Button_Restart", "Button_Menu");
+
+		foreach (GameObject s in new[] { ui.gui_GamePlay, ui.gui_GamePause })
+			foreach (GUI_GamePlay c in s.GetComponentsInChildren<GUI_GamePlay>(true)) {
+				c.gui_pause = ui.gui_GamePause;
+				c.gui_gamePlay = ui.gui_GamePlay;
+				c.gui_title = ui.gui_GameTitle;
+			}
 
 		ui.gui_GameMenu = Ui("UI (Menu)", out p);
 		TweenPosition menuTween = p.AddComponent<TweenPosition>();
