@@ -19,8 +19,9 @@ public class Commands
 		switch (w[0]) {
 			case "click": {
 				GameObject go = Find(arg, true);
-				go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-				Console.WriteLine("clicked " + PathOf(go));
+				string path = PathOf(go);
+				Finger.Touch(() => go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver));
+				Console.WriteLine("clicked " + path);
 				break;
 			}
 			case "drag": {
@@ -28,11 +29,13 @@ public class Commands
 				GameObject go = Find(arg.Substring(0, sp), true);
 				float dx = F(arg.Substring(sp + 1));
 				Vector3 at = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-				Input.mousePosition = at;
-				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-				Input.mousePosition = at + new Vector3(dx, 0f, 0f);
-				go.SendMessage("OnDrag", new Vector2(dx, 0f), SendMessageOptions.DontRequireReceiver);
-				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				Finger.Touch(() => {
+					Input.mousePosition = at;
+					go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					Input.mousePosition = at + new Vector3(dx, 0f, 0f);
+					go.SendMessage("OnDrag", new Vector2(dx, 0f), SendMessageOptions.DontRequireReceiver);
+					go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				});
 				Console.WriteLine("dragged " + PathOf(go) + " by " + dx);
 				break;
 			}
@@ -45,7 +48,8 @@ public class Commands
 				// The finger moves (the flags are read in the next frame), then lifts.
 				int dir = Array.IndexOf(new[] { "right", "up", "left", "down" }, arg);
 				if (dir < 0) throw new ArgumentException("swipe up|down|left|right");
-				Gesture g = new Gesture { fingerIndex = 0, swipeVector = new Vector2(dir == 0 ? 100f : dir == 2 ? -100f : 0f, dir == 1 ? 100f : dir == 3 ? -100f : 0f) };
+				float rad = dir * Mathf.PI / 2f;
+				Gesture g = new Gesture { fingerIndex = 0, swipeVector = new Vector2(Mathf.Round(Mathf.Cos(rad)), Mathf.Round(Mathf.Sin(rad))) * 100f };
 				EasyTouch.RaiseSwipe(g);
 				Engine.Frame();
 				EasyTouch.RaiseSwipeEnd(g);
@@ -80,7 +84,7 @@ public class Commands
 				}
 				other.SendMessage(msg, me.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 				me.SendMessage(msg, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-				Console.WriteLine((w[0] == "touch" ? "entered " : "left ") + PathOf(other) + " at " + other.transform.position);
+				Console.WriteLine((w[0] == "touch" ? "entered " : "left ") + PathOf(other) + " (" + other.tag + ") at " + other.transform.position + ", " + me.name + " at " + me.transform.position);
 				break;
 			}
 			case "bump": {
@@ -146,7 +150,7 @@ public class Commands
 	/// The object whose name or path (or the end of its path) is given; an active one on the
 	/// topmost screen wins, then any active one, then (unless activeOnly) an inactive one.
 	/// </summary>
-	static GameObject Find(string name, bool activeOnly)
+	public static GameObject Find(string name, bool activeOnly)
 	{
 		List<GameObject> found = Engine.Objects.Where(o => o && (PathOf(o) == name || PathOf(o).EndsWith("/" + name))).ToList();
 		List<GameObject> stack = Stack();
@@ -205,6 +209,9 @@ public class Commands
 		foreach (Component c in go.GetComponents<Component>()) {
 			if (c is Transform) continue;
 			Console.WriteLine("  [" + c.GetType().Name + "]" + (c is Behaviour ? " enabled=" + ((Behaviour)c).enabled : ""));
+			if (c is Animation)
+				foreach (AnimationState st in (Animation)c)
+					if (st.enabled) Console.WriteLine("    playing " + st.name + " layer " + st.layer + " at " + st.normalizedTime.ToString("0.00", Inv));
 			BindingFlags bf = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 			foreach (MemberInfo m in c.GetType().GetMembers(bf)) {
 				if (Array.IndexOf(Bases, m.DeclaringType) >= 0) continue;
@@ -222,13 +229,37 @@ public class Commands
 
 	static string Text(object v)
 	{
-		if (v is UnityEngine.Object) return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
+		if (v is Component || v is GameObject) return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
 		if (v is string || v == null) return v == null ? "null" : "\"" + v + "\"";
 		if (v is IEnumerable) return "[" + string.Join(", ", ((IEnumerable)v).Cast<object>().Select(Text)) + "]";
 		if (v.GetType().IsClass && !(v.GetType().Namespace ?? "").StartsWith("System"))
-			return "{" + string.Join(", ", v.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(v)))) + "}";
+			return (v is UnityEngine.Object ? ((UnityEngine.Object)v).name + " " : "") + "{" + string.Join(", ", v.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(v)))) + "}";
 		return Convert.ToString(v, Inv);
 	}
 
 	#endregion
+}
+
+/// <summary>
+/// Delivers a touch on a UI object in the Update of the next frame, as NGUI's camera does, so a
+/// screen shown in the frame before has started when it is touched.
+/// </summary>
+public class Finger : MonoBehaviour
+{
+	static Finger instance;
+	Action touch;
+
+	public static void Touch(Action action)
+	{
+		if (!instance) instance = new GameObject("Finger", typeof(Finger)).GetComponent<Finger>();
+		instance.touch = action;
+		Engine.Frame();
+	}
+
+	void Update()
+	{
+		Action a = touch;
+		touch = null;
+		if (a != null) a();
+	}
 }

@@ -28,7 +28,6 @@ public static class Program
 		KakaoService.DataFile = kakaoData ?? FindSample();
 		Engine.Log = line => Console.WriteLine("  " + line);
 
-		// A few frames: the first scene loads the next, whose scripts start and show the first screen.
 		Scenes.Launch();
 		Engine.Frames(4);
 		Commands commands = new Commands();
@@ -44,7 +43,8 @@ public static class Program
 				commands.Run(cmd);
 			}
 			catch (Exception e) {
-				Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e));
+				Exception inner = e is TargetInvocationException ? e.InnerException : e;
+				Console.WriteLine("error: " + (inner is ArgumentException ? inner.Message : inner.ToString()));
 			}
 			Engine.Frame();
 		}

@@ -23,7 +23,10 @@ public static class Scenes
 		Engine.RegisterScene("Game", () => Build(BuildGame));
 	}
 
-	/// <summary>Registers the scenes and loads the first one, as launching the app does.</summary>
+	/// <summary>
+	/// Registers the scenes and loads the first one, as launching the app does; it loads the next
+	/// scene at the end of the first frame, and that scene shows its first screen a few frames on.
+	/// </summary>
 	public static void Launch()
 	{
 		Register();
@@ -233,7 +236,7 @@ public static class Scenes
 		intro.AddComponent<IntroCamera>();
 		Node(null, "Intro/PlayerNode").transform.position = new Vector3(0f, 2.1f, -5.95f);
 
-		GameObject escalator = Node(null, "Escalator");
+		GameObject escalator = Node(null, "Escalator", Collider);
 		Clips(Node(escalator, "stairs"), WrapMode.Loop, "stairs_up", "stairs_down");
 		escalator.AddComponent<escalator_Component>();
 		Node(null, "Background", typeof(MeshRenderer), typeof(SimpleOffsetAnim));
@@ -316,6 +319,7 @@ public static class Scenes
 	static Transform Pickup(string name, string tag, params Type[] comps)
 	{
 		GameObject go = Prefab(name, Collider);
+		go.GetComponent<Collider>().isTrigger = true;
 		foreach (Type t in comps) go.AddComponent(t);
 		if (tag != null) go.tag = tag;
 		return go.transform;
@@ -324,7 +328,7 @@ public static class Scenes
 	static GameObject Breakable(string name)
 	{
 		GameObject go = Prefab(name);
-		Row(go, "frag{1}", 3, typeof(Rigidbody));
+		Row(go, "frag{1}", 3, typeof(Rigidbody), Collider);
 		return go;
 	}
 
@@ -354,8 +358,8 @@ public static class Scenes
 		ui.gui_DragonButton = Node(ui.gui_DragonSkip, "Button_Dragon", gp);
 		GUI_DragonBall ball = Add<GUI_DragonBall>(p, "DragonBall");
 		ball.gui_levelGage = Row(ball.gameObject, "Gage{1}", 5).ToArray();
-		List<GameObject> tutorials = Row(p, "Tutorial/Tutorial{0}", 10);
-		tutorials.ForEach(t => Hide(t));
+		List<GameObject> tutorials = Row(p, "Tutorial/Tutorial{0}", 10, typeof(UILabel));
+		tutorials.ForEach(t => Hide(t).GetComponent<UILabel>().text = t.name);
 		Add<TutorialController>(null, "TutorialController").gui_Tutorials = tutorials.ToArray();
 
 		ui.gui_GamePause = Ui("UI (Pause)", out p);
@@ -364,12 +368,11 @@ public static class Scenes
 		foreach (GameObject s in new[] { ui.gui_GamePlay, ui.gui_GamePause })
 			foreach (GUI_GamePlay c in s.GetComponentsInChildren<GUI_GamePlay>(true)) {
 				c.gui_pause = ui.gui_GamePause;
-				c.gui_gamePlay = ui.gui_GamePlay;
 				c.gui_title = ui.gui_GameTitle;
 			}
 
 		ui.gui_GameMenu = Ui("UI (Menu)", out p);
-		TweenPosition menuTween = p.AddComponent<TweenPosition>();
+		TweenPosition menuTween = p.AddComponent<TweenPosition>();	// the menu slides in over a result
 		Buttons(p, typeof(GUI_MainMenu), "Button_Back", "Button_Life", "Button_Friend", "Button_Mail", "Button_Mission", "Button_Config", "Button_PresentBox");
 
 		// Continue popup and the results
@@ -383,8 +386,7 @@ public static class Scenes
 		UILabel candyCount = Label(p, "Button_CandyContinue/Label_Count");
 		CoinLabels(Child(p, "Coin Window"));
 		foreach (GUI_GameContinue c in p.GetComponentsInChildren<GUI_GameContinue>(true))
-			Set(c, "label_candyCount", candyCount, "label_timer", ui.gui_GameContinue_Counter, "button_Ad", Child(p, "Button_Ad"),
-				"gui_title", ui.gui_GameTitle, "gui_gamePlay", ui.gui_GamePlay, "_tweenPosition", menuTween);
+			Set(c, "label_candyCount", candyCount, "label_timer", ui.gui_GameContinue_Counter, "button_Ad", Child(p, "Button_Ad"), "_tweenPosition", menuTween);
 
 		ui.gui_GameOver = GameOver("UI (GameOver)", menuTween, out p);
 		ui.gui_GameOver_HiScore = Label(p, "Label_HiScore");
@@ -412,13 +414,12 @@ public static class Scenes
 		Type bc = typeof(GUI_BuyCoin);
 		Buttons(p, bc, "Button_Back", "CoinTab", "CandyTab");
 		ui.gui_CoinShop_TotalCandy = CoinLabels(p)[1];
-		ui.gui_coinWindow = Node(p, "Coin Window/Grid").transform.parent.gameObject;
-		ui.gui_candyWindow = Hide(Node(p, "Candy Window/Grid").transform.parent.gameObject);
+		ui.gui_coinWindow = Node(p, "Coin Window");
+		ui.gui_candyWindow = Hide(Node(p, "Candy Window"));
 		Row(p, "Coin Window/Grid/Button_Coin{1}", 6, bc);
 		Row(p, "Candy Window/Grid/Button_Candy{1}", 6, bc);
 		foreach (GUI_BuyCoin c in p.GetComponentsInChildren<GUI_BuyCoin>(true))
-			Set(c, "gui_coinWindow", ui.gui_coinWindow, "gui_candyWindow", ui.gui_candyWindow, "gui_buyCoin", ui.gui_BuyCoin,
-				"gui_upgradeItem", ui.gui_UpgradeItem, "gui_selectPlayer", ui.gui_SelectPlayer);
+			Set(c, "gui_coinWindow", ui.gui_coinWindow, "gui_candyWindow", ui.gui_candyWindow);
 
 		ui.gui_BuyCoin_Kakao = Ui("UI (BuyCoin Kakao)", out p);
 		Type bk = typeof(GUI_BuyCoin_Kakao);
@@ -456,7 +457,7 @@ public static class Scenes
 		Buttons(p, typeof(GUI_MainMenu), "Button_Friend", "Button_Mail", "Button_Mission");
 		GameObject rankRow = Prefab("Rank Item");
 		foreach (string n in new[] { "Label (Score)", "Label (Name)", "Label (Num)" }) Label(rankRow, n);
-		Node(rankRow, "Toggle (Heart)", typeof(GUI_BarItem), typeof(UIToggle));
+		Node(rankRow, "Toggle (Heart)", typeof(UIToggle), typeof(GUI_BarItem));
 		Node(rankRow, "Sprite (Profile)", typeof(UITexture), typeof(GUI_BarItem));
 		Row(rankRow, "Sprite (Medal{1})", 3, typeof(UISprite));
 		ui.gui_RankTab_Friend = Table(p, "Rank Friend", typeof(UITable_Rank), rankRow, "rankTab", 1);
@@ -483,11 +484,12 @@ public static class Scenes
 		GameObject inviteRow = Prefab("Invite Item");
 		Label(inviteRow, "Window/Label (Name)");
 		Node(inviteRow, "Window/Sprite (Profile)", typeof(UITexture), typeof(GUI_BarItem));
-		Node(inviteRow, "Window/Toggle_Invite", typeof(GUI_BarItem), typeof(UIToggle));
+		Node(inviteRow, "Window/Toggle_Invite", typeof(UIToggle), typeof(GUI_BarItem));
 		Table(p, "Invite", typeof(UITable_Invite), inviteRow);
 
 		ui.gui_PresentBox = Ui("UI (PresentBox)", out p);
 		Buttons(p, typeof(GUI_Present), "Button_Back", "Button_Ad");
+		Node(null, "PresentBoxManager").GetComponent<PresentBoxManager>().label_Coin = Label(p, "Label_Coin");
 
 		// Alerts and confirm popups; every button carries GUI_Alert
 		Type al = typeof(GUI_Alert);
@@ -565,7 +567,6 @@ public static class Scenes
 		GameObject root = Ui("UI (GameReady)", out GameObject p);
 		Type gr = typeof(GUI_GameReady);
 		s = p.AddComponent<GUI_GameReady_SetUp>();
-		s._tweenPosition = p.AddComponent<TweenPosition>();
 		Buttons(p, gr, "Button_Start", "Button_Back", "Button_ChangePlayer", "Button_Life", "Equip/Window/Button_UpgradeItem", "Boost/Window/Button_BuyItem");
 		Asset(p);
 		s.gui_Players = Row(p, "Players/Player{0}", 5, typeof(UISprite)).ToArray();
@@ -577,7 +578,6 @@ public static class Scenes
 		s.gui_BoostItem_Selectors = Row(p, "Boost/Selector{0}", 4, typeof(UISprite)).ToArray();
 		s.gui_BoostItem_Descs = Row(p, "Boost/Desc{0}", 4, typeof(UILabel)).ToArray();
 		s.gui_BoostItem_CountLabels = Row(p, "Boost/Button_Item{0} (Boost)", 4, gr).ConvertAll(g => Label(g, "Label_Count")).ToArray();
-		foreach (GUI_GameReady c in p.GetComponentsInChildren<GUI_GameReady>(true)) c._tweenPosition = s._tweenPosition;
 		return root;
 	}
 

@@ -42,8 +42,8 @@ public class GUI_BarItem : MonoBehaviour {
 		if(goName == "Toggle_Invite") {
 			UIToggle toggle = this.gameObject.GetComponent<UIToggle>();
 			Global.selectToggle = toggle;
-			// OnClick runs before the toggle changes its value, so false here means the box is
-			// being checked; the confirm popup decides the result.
+			// The toggle has already flipped its value when this runs, so false here means a ticked
+			// (invitable) box was clicked; the confirm popup decides the result.
 			if(!toggle.value) {
 				GameObject go = Global.popUpController.popUp_InviteConfirm;
 				Global.nguiController.Push(go, false);
