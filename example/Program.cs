@@ -48,6 +48,8 @@ public static class Program
 			}
 			Engine.Frame();
 		}
+		// As the Unity player does when the app quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 

@@ -373,7 +373,9 @@ public static class Scenes
 
 		ui.gui_GameMenu = Ui("UI (Menu)", out p);
 		TweenPosition menuTween = p.AddComponent<TweenPosition>();	// the menu slides in over a result
-		Buttons(p, typeof(GUI_MainMenu), "Button_Back", "Button_Life", "Button_Friend", "Button_Mail", "Button_Mission", "Button_Config", "Button_PresentBox");
+		Buttons(p, typeof(GUI_MainMenu), "Button_Back", "Button_Life", "Button_Config", "Button_PresentBox");
+		// Friends, mail and missions are Kakao services.
+		if (GameConstant.FOR_KAKAO == 1) Buttons(p, typeof(GUI_MainMenu), "Button_Friend", "Button_Mail", "Button_Mission");
 
 		// Continue popup and the results
 		ui.gui_GameContinue = Ui("UI (Continue)", out p);

@@ -17,6 +17,9 @@ public class LevelMaker : MonoBehaviour
 	const int BLOCKS_BEHIND = 2;
 	// At least this many straight blocks between two turns, so the live track never crosses itself.
 	const int TURN_GAP = 3;
+	// No turn before this block of a stage (z 86): the dragon head start, offered until 5.3 s into
+	// the run, sets off from the first corridor (x 0, heading z), where Player and PlayerHelper put it.
+	const int FIRST_TURN_BLOCK = 9;
 	// A warp gate after this many random blocks of one stage.
 	const int WARP_BLOCKS = 30;
 	const int LAST_STAGE = 3;
@@ -351,7 +354,7 @@ public class LevelMaker : MonoBehaviour
 	{
 		_nextPos = START_POS;
 		_nextDir = 0;
-		_sinceTurn = 0;
+		_sinceTurn = TURN_GAP - FIRST_TURN_BLOCK;
 		_stageBlockCount = 0;
 
 		Lay_Block(BlockType.BT_EMPTY);

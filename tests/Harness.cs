@@ -17,7 +17,7 @@ public abstract class GameTest
 
 	/// <summary>A fresh launch: what the Unity player would lose with its process is cleared first.</summary>
 	protected void Launch(bool kakao = false, RuntimePlatform platform = RuntimePlatform.LinuxEditor,
-		SystemLanguage language = SystemLanguage.English, string prefs = null)
+		SystemLanguage language = SystemLanguage.English, string prefs = null, int screenWidth = 720, int screenHeight = 1280)
 	{
 		Engine.Reset();
 		typeof(GameRecord).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -34,6 +34,8 @@ public abstract class GameTest
 		GameConstant.FOR_KAKAO = kakao ? 1 : 0;
 		Application.platform = platform;
 		Application.systemLanguage = language;
+		Screen.width = screenWidth;
+		Screen.height = screenHeight;
 		if (prefs != null) PlayerPrefs.Load(prefs);
 		Engine.Log = Log.Add;
 		Scenes.Launch();
@@ -52,7 +54,7 @@ public abstract class GameTest
 	/// <summary>An object by name or path, as the typed commands find it (active ones first).</summary>
 	protected static GameObject Find(string nameOrPath)
 	{
-		return (GameObject)typeof(Commands).GetMethod("Find", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { nameOrPath, false });
+		return (GameObject)typeof(Commands).GetMethod("Find", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { nameOrPath, false });
 	}
 
 	protected static string Text(string nameOrPath)
@@ -69,14 +71,21 @@ public abstract class GameTest
 		}
 	}
 
+	/// <summary>stubs/kakao-sample.json, above the test build's directory or else above this file (a build kept elsewhere).</summary>
 	static string Sample
 	{
 		get {
-			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent) {
-				string f = Path.Combine(d.FullName, "stubs", "kakao-sample.json");
-				if (File.Exists(f)) return f;
-			}
+			foreach (string start in new[] { AppContext.BaseDirectory, SourceDir() })
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent) {
+					string f = Path.Combine(d.FullName, "stubs", "kakao-sample.json");
+					if (File.Exists(f)) return f;
+				}
 			return null;
 		}
+	}
+
+	static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+	{
+		return Path.GetDirectoryName(file);
 	}
 }
