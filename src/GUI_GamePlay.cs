@@ -58,7 +58,12 @@ public class GUI_GamePlay : MonoBehaviour {
 		}
 		// Main - Goto Start UI
 		else if(btnName == "Button_Menu"){
-			GoToTitle ();
+			// GameController's flow does all GoToTitle does and also resets the cameras and music; the
+			// Kakao ready screen comes with the lobby and character select under it.
+			if(GameConstant.FOR_KAKAO == 1)
+				Global.gameController.GoTo_GameReady();
+			else
+				Global.gameController.GoTo_Title();
 		}		
 		// Dragon Power
 		else if(btnName == "Button_Dragon") {

@@ -39,6 +39,8 @@ public abstract class GameTest
 		if (prefs != null) PlayerPrefs.Load(prefs);
 		Engine.Log = Log.Add;
 		Scenes.Launch();
+		// StartUp seeded the track from the clock; a test's track is the same every time.
+		UnityEngine.Random.seed = 1;
 		Engine.Frames(4);
 	}
 
