@@ -66,8 +66,6 @@ namespace UnityEngine
 		{
 			get { foreach (AnimationState s in states) if (s.name == stateName) return s; return null; }
 		}
-		public AnimationClip GetClip(string stateName) { AnimationState s = this[stateName]; return s == null ? null : s.clip; }
-		public int GetClipCount() { return states.Count; }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
 		public bool Play() { return clip != null && Play(clip.name); }
@@ -198,7 +196,6 @@ namespace UnityEngine
 	{
 		Material shared;
 		public bool enabled = true;
-		public Material sharedMaterial { get { return shared; } set { shared = value; } }
 		public Material material
 		{
 			get
@@ -214,7 +211,6 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool enableEmission = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) p.isPlaying = true; }
@@ -340,7 +336,6 @@ namespace UnityEngine
 		public CharacterController controller;
 		public Collider collider;
 		public Vector3 point, normal, moveDirection;
-		public float moveLength;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}

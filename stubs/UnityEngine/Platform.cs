@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return timeScale / 60f; } }
-		public static float realtimeSinceStartup { get { return Engine.frameCount / 60f; } }
 		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
@@ -38,14 +37,10 @@ namespace UnityEngine
 		public static void PressMouseButton(int button) { buttons[button] = Engine.InputFrame; }
 
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetKeyDown(KeyCode key) { return keys.ContainsKey(key); }
-		public static bool GetKey(KeyCode key) { return keys.ContainsKey(key); }
 		public static bool GetButtonDown(string name) { return name == "Jump" && keys.ContainsKey(KeyCode.Space); }
 		public static bool GetButton(string name) { return GetButtonDown(name); }
 		public static bool GetMouseButtonDown(int button) { return buttons.ContainsKey(button); }
-		public static bool GetMouseButton(int button) { return buttons.ContainsKey(button); }
-		public static int touchCount { get { return 0; } }
 
 		internal static void EndFrame(int frame)
 		{
@@ -105,7 +100,6 @@ namespace UnityEngine
 		internal static void Reset() { values.Clear(); path = null; }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
@@ -138,7 +132,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static int targetFrameRate = -1;
 		public static string loadedLevelName = "";
-		public static bool isEditor { get { return platform == RuntimePlatform.LinuxEditor || platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		/// Loads the scene at the end of the current frame.
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		internal static void Reset()
@@ -200,10 +193,4 @@ namespace UnityEngine
 		public static void ShowLeaderboardUI() { Debug.Log("Social: no signed-in user, no leaderboard shown"); }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
