@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RuleTests_A : GameTestA
+public class RuleTests_A : GameTest
 {
 	#region Prices and caps
 

@@ -3,24 +3,14 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class RuleTests_B : GameTestB
+public class RuleTests_B : GameTest
 {
 	static string[] Stack()
 	{
-		return ((List<GameObject>)typeof(NguiController).GetField("_stack", BindingFlags.NonPublic | BindingFlags.Instance)
-			.GetValue(Global.nguiController)).Select(g => g.name).ToArray();
-	}
-
-	/// <summary>A clone of the scene's prefab, laid by the game's pool just ahead of the runner.</summary>
-	static void Lay(string prefab)
-	{
-		Transform p = Engine.Objects.First(o => o.name == prefab && o.transform.parent && o.transform.parent.name == "Prefabs").transform;
-		Transform me = Global.player.GetControlPlayer().transform;
-		GameObject.Find("PoolManager").GetComponent<PoolManager>().Spawn(p, me.position + me.forward * 2f, me.rotation);
+		return Screens.Select(g => g.name).ToArray();
 	}
 
 	#region Track
@@ -28,7 +18,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void Platform_RemoveCloseCoin_NoCoinOfABlockWithin4mOfItsObstacle()
 	{
-		Launch(prefs: Install());
+		Launch(prefs: Saved());
 		Do("click Button_Config");
 		int near = 0;
 		for (int seed = 0; seed < 40; seed++) {
@@ -54,7 +44,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void ScreenStack_BackReturnsToTheOpener_NeverLeavesNoScreen_HomeClears()
 	{
-		KakaoLobby();
+		KakaoLogin();
 		Do("click Button_Back");
 		Assert.Equal(new[] { "UI (Rank)" }, Stack());
 		Assert.True(Top.activeSelf);
@@ -69,8 +59,8 @@ public class RuleTests_B : GameTestB
 
 		// The result's menu opened twice is listed once; Home leaves the title alone.
 		StartRun();
-		Die();
-		Do("wait 2", "click Button_Skip", "wait 2", "click Button_Menu", "click Button_Menu");
+		Die(2);
+		Do("click Button_Skip", "wait 2", "click Button_Menu", "click Button_Menu");
 		Assert.Equal(new[] { "UI (GamePlay)", "UI (GameOver)", "UI (Menu)" }, Stack());
 		Do("click Button_Back");
 		Assert.Equal("UI (GameOver)", Top.name);
@@ -82,7 +72,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void Settings_KeptWhenTheAppQuits_AppliedAtTheNextLaunch()
 	{
-		string f = Install();
+		string f = Saved();
 		Launch(prefs: f);
 		Do("click Button_Config", "click Checkbox_Music", "click Checkbox_Sound");
 		PlayerPrefs.Save();		// the player writes the prefs as the app quits
@@ -105,7 +95,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void ResetData_SeedsTheFirstLaunchDefaultsAgain_AndSavesThem()
 	{
-		string f = Install("Life=2", "Coin=50", "Level=4", "Cheat_ShowAd=0");
+		string f = Saved("Life", 2, "Coin", 50, "Level", 4, "Cheat_ShowAd", 0);
 		Launch(prefs: f);
 		Do("click Button_Config", "click Checkbox_Music", "click Checkbox_Push", "click Button_Back", "open gui_GameCheat", "click Button_ResetData");
 		GameRecord r = GameRecord.Instance;
@@ -127,9 +117,8 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void CameraStates_TitleIgnoresContacts_TheRunTakesSteeringAndPickups()
 	{
-		Begin();
-		Die();
-		Do("wait 2");
+		Launch(prefs: Saved());
+		Die(2);
 		Assert.False(Global.player.IsDead());
 		Assert.Equal("UI (Title)", Top.name);
 
@@ -142,17 +131,16 @@ public class RuleTests_B : GameTestB
 		Assert.True(Global.player.transform.position.x > x + 0.3f, "x " + Global.player.transform.position.x);
 		Do("touch Coin");
 		Assert.Equal("1", Global.gameUIController.gui_Coin.text);
-		Die();
+		Die(0);
 		Assert.True(Global.player.IsDead());
 	}
 
 	[Fact]
 	public void Character4_PlaysTheCatHitSound()
 	{
-		StartRun(Install("PlayerItems=1,0,0,0,1", "SelectPlayer=4"));
+		StartRun("PlayerItems", "1,0,0,0,1", "SelectPlayer", 4);
 		Assert.Equal("Player4", Global.player.name);
-		Die();
-		Do("wait 0.6");
+		Die(0.6f);
 		Assert.Contains("hitCatSound", Global.soundManager._soundEffect.played);
 		Assert.DoesNotContain("hitDogSound", Global.soundManager._soundEffect.played);
 	}
@@ -160,7 +148,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void SavedCharacter_IsThePlayer_AndTheSelectScreenOpensOnIt()
 	{
-		Begin(Install("PlayerItems=1,0,0,1", "SelectPlayer=3"));
+		Launch(prefs: Saved("PlayerItems", "1,0,0,1", "SelectPlayer", 3));
 		Assert.Equal(3, Global.selectPlayer);
 		Assert.Same(Find("Player3").GetComponent<Player>(), Global.player);
 		Assert.False(Find("Player0").activeSelf);
@@ -181,13 +169,13 @@ public class RuleTests_B : GameTestB
 		StartRun();
 		UISprite[] stars = Global.gameUIController._starSprite;
 		Color red = new Color(1f, 0f, 0f, 1f), blue = new Color(0f, 0f, 1f, 1f), white = Color.white;
-		Lay("Item_Star01");
+		Place("Item_Star01");
 		Do("touch Item_Star01", "wait 0.6");
 		Assert.Equal(new[] { red, white, white }, stars.Select(s => s.color));
-		Lay("Item_Star01");
+		Place("Item_Star01");
 		Do("touch Item_Star01", "wait 0.6");
 		Assert.Equal(new[] { red, red, white }, stars.Select(s => s.color));
-		Lay("Item_Star02");
+		Place("Item_Star02");
 		Do("touch Item_Star02", "wait 0.6");
 		Assert.Equal(new[] { blue, white, white }, stars.Select(s => s.color));
 	}
@@ -195,11 +183,10 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void Kakao_DeathInANormalRun_ReachesTheResult()
 	{
-		KakaoLobby(Install());
+		KakaoLogin(Saved());
 		Do("click Button_Start", "click Button_Play1", "click Button_Start", "wait 2.5");
 		Assert.False(Global.tutorialController.IsTutorialStart());
-		Die();
-		Do("wait 2");
+		Die(2);
 		Assert.Equal("UI (GameOver Kakao)", Top.name);
 		Assert.False(Find("UI (Continue)").activeSelf);
 		Assert.Equal(GameRecord.Instance.TotalDistance + "m", Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_Distance"));
@@ -210,7 +197,7 @@ public class RuleTests_B : GameTestB
 	[Fact]
 	public void IntroCamera_ARunFromTheTitleJumpsThenRuns_ARestartRunsAtOnce()
 	{
-		Begin();
+		Launch(prefs: Saved());
 		IntroCamera intro = Find("IntroCamera").GetComponent<IntroCamera>();
 		Transform me = Global.player.transform;
 		float y = me.position.y, z = me.position.z;
@@ -230,8 +217,8 @@ public class RuleTests_B : GameTestB
 		Do("wait 1");
 		Assert.True(me.position.z > -5.95f + 10f);
 
-		Die();
-		Do("wait 2", "click Button_Skip", "wait 2", "click Button_Restart");
+		Die(2);
+		Do("click Button_Skip", "wait 2", "click Button_Restart");
 		int jumps = Log.Count(l => l.Contains("onOneJump"));
 		Do("click Button_Play1");
 		Assert.Equal(GameController.eGameState.Play, Global.gameController.GetState());
