@@ -163,12 +163,6 @@ public static class Scenes
 		return Node(holder, name, comps);
 	}
 
-	/// <summary>A manager object in the scene unless one survived the last load.</summary>
-	static GameObject Kept(string name, params Type[] comps)
-	{
-		return GameObject.Find(name) ?? Node(null, name, comps);
-	}
-
 	#endregion
 
 	#region First and Loading scenes
@@ -176,13 +170,13 @@ public static class Scenes
 	static void BuildFirst()
 	{
 		Node(null, "StartUp", typeof(StartUp));
+		Sound();
 	}
 
 	static void BuildLoading()
 	{
 		Node(null, "NguiController", typeof(NguiController));
-		Sound();
-		Kept("KakaoController", typeof(KakaoController));
+		Node(null, "KakaoController", typeof(KakaoController));
 		Node(null, "UI Root", typeof(UIRoot), typeof(GUI_Height_Controller));
 
 		GameObject agree = Ui("UI (Agreement)", out GameObject p);
@@ -198,7 +192,6 @@ public static class Scenes
 
 	static void Sound()
 	{
-		if (GameObject.Find("SoundManager")) return;
 		SoundManager sm = Add<SoundManager>(null, "SoundManager");
 		sm._bgm = Add<AudioSource>(sm.gameObject, "BGM");
 		sm._soundEffect = Add<AudioSource>(sm.gameObject, "Effect");
@@ -215,11 +208,10 @@ public static class Scenes
 		GameUIController ui = Add<GameUIController>(null, "GameUIController");
 		Node(null, "GameController", typeof(GameController));
 		PopUpController pop = Add<PopUpController>(null, "PopUpController");
-		Sound();
 		Node(null, "Audio", typeof(AudioSource), typeof(AudioChannels));
-		if (GameConstant.FOR_KAKAO == 1) Kept("KakaoController", typeof(KakaoController));
+		if (GameConstant.FOR_KAKAO == 1) Node(null, "KakaoController", typeof(KakaoController));
 		Node(null, "PoolManager", typeof(PoolManager));
-		Node(null, "FadeController", typeof(FadeController));
+		Node(null, "FadeController", typeof(UISprite), typeof(FadeController));
 		Node(null, "UnityAdsHelper", typeof(UnityAdsHelper));
 		Node(null, "PresentBoxManager", typeof(PresentBoxManager));
 		Node(null, "GPlayerManager", typeof(GPlayerManager));
@@ -291,9 +283,9 @@ public static class Scenes
 		List<Transform> blocks = new List<Transform>();
 		foreach (string n in Enum.GetNames(typeof(Platform.BlockType))) blocks.Add(Prefab("Block " + n, typeof(Platform)).transform);
 		level.blockPrefabs = blocks.ToArray();
-		level.coinPrefab = Pickup("Coin", "Coin");
-		level.coinGreenPrefab = Pickup("Coin_Green", "Coin_Green");
-		level.coinRedPrefab = Pickup("Coin_Red", "Coin_Red");
+		level.coinPrefab = Pickup("Coin", "Coin", typeof(CoinMagnet));
+		level.coinGreenPrefab = Pickup("Coin_Green", "Coin_Green", typeof(CoinMagnet));
+		level.coinRedPrefab = Pickup("Coin_Red", "Coin_Red", typeof(CoinMagnet));
 		level.candyPrefab = Pickup("Candy", "Item_Candy");
 		level.starPrefabs = new Transform[3];
 		for (int i = 0; i < 3; i++) {
@@ -550,7 +542,7 @@ public static class Scenes
 		setUp = p.AddComponent<GUI_SelectPlayer_SetUp>();
 		Buttons(p, sp, "Button_Back", "Button_Left", "Button_Right", "Button_Store", "Button_Coin");
 		Node(p, "Drag Area", typeof(BoxCollider), sp);
-		CoinLabels(p);
+		if (!kakao) CoinLabels(p);
 		setUp._array_player = Row(root, "Players/Model{0}", 5).ToArray();
 		for (int i = 0; i < 5; i++) setUp._array_player[i].transform.position = new Vector3(i * 3f, 0f, 0f);
 		setUp._array_playerDesc = Row(p, "Desc/Desc{0}", 5, typeof(UILabel)).ToArray();

@@ -11,7 +11,7 @@ public class AudioChannels : MonoBehaviour
 
 	void Awake()
 	{
-		_audioSource = gameObject.AddComponent<AudioSource>();
+		_audioSource = GetComponent<AudioSource>();
 		_soundVolume = GameRecord.Instance.IsSound;
 	}
 

@@ -12,8 +12,6 @@ public class FadeController : MonoBehaviour
 	void Awake()
 	{
 		_sprite = GetComponent<UISprite>();
-		if(_sprite == null)
-			_sprite = gameObject.AddComponent<UISprite>();
 		SetAlpha(0f);
 	}
 

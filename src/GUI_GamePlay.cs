@@ -86,6 +86,8 @@ public class GUI_GamePlay : MonoBehaviour {
 		Global.levelMaker.Reset ();
 		
 		Global.player.Reset();
+		Global.tutorialController.Reset();
+		Global.gameController.ResetContinueCount();
 		Global.player.onStartRun ();
 	}
 	

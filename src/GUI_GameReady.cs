@@ -160,6 +160,7 @@ public class GUI_GameReady : MonoBehaviour {
 			GameRecord.Instance.Coin -= price;
 			
 			inc_BoostItemCount(itemIndex);
+			GameRecord.Instance.Save();
 			
 			Update_Asset();
 		}
@@ -186,6 +187,7 @@ public class GUI_GameReady : MonoBehaviour {
 			GameRecord.Instance.Coin -= price;
 			
 			inc_ItemLevel(itemIndex);
+			GameRecord.Instance.Save();
 			
 			Update_Asset();
 		}

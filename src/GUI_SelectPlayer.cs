@@ -461,6 +461,7 @@ public class GUI_SelectPlayer : MonoBehaviour {
 				// labels and buttons show the new state.
 				GameRecord.Instance.Coin -= price;
 				GameRecord.Instance.playerItems[index] = 1;
+				GameRecord.Instance.Save();
 				
 				Update_Asset();
 				SetActive_PlayerButton(index);
@@ -482,6 +483,7 @@ public class GUI_SelectPlayer : MonoBehaviour {
 			if(GameRecord.Instance.Candy >= price) {
 				GameRecord.Instance.Candy -= price;
 				GameRecord.Instance.playerItems[index] = 1;
+				GameRecord.Instance.Save();
 				
 				Update_Asset();
 				SetActive_PlayerButton(index);

@@ -54,8 +54,9 @@ public class GameController : MonoBehaviour
 			changeState(eGameState.Idle);
 		}
 
-		// The device back key on the title or lobby asks whether to quit.
-		if(_state == eGameState.Title && Input.GetKeyDown(KeyCode.Escape))
+		// The device back key on the title or lobby asks whether to quit; no other screen shows them.
+		GameObject home = GameConstant.FOR_KAKAO == 1 ? Global.gameUIController.gui_GameRank_Kakao : Global.gameUIController.gui_GameTitle;
+		if(home.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
 			Global.nguiController.Push(Global.gameUIController.gui_Alert_GameQuit, false);
 	}
 
@@ -95,7 +96,17 @@ public class GameController : MonoBehaviour
 		Global.nguiController.Clear();
 
 		if(GameConstant.FOR_KAKAO == 1)
+		{
+			// Back from a run, the user's row shows the best score, which the run may have raised.
+			// The friend tab filled itself when the lobby first showed.
+			if(_state != eGameState.Title)
+			{
+				UITable_Rank rank = Global.gameUIController.gui_RankTab_Friend.GetComponentsInChildren<UITable_Rank>(true)[0];
+				rank.removeItemAll();
+				rank.Update_RankItem();
+			}
 			Global.nguiController.Push(Global.gameUIController.gui_GameRank_Kakao, true);
+		}
 		else
 			Global.nguiController.Push(Global.gameUIController.gui_GameTitle, true);
 
@@ -165,6 +176,7 @@ public class GameController : MonoBehaviour
 
 		Global.levelMaker.Reset();
 		Global.player.Reset();
+		Global.tutorialController.Reset();
 
 		ResetContinueCount();
 		GameRecord.Instance.TotalGamePlay++;

@@ -21,13 +21,12 @@ public static class Helper
 	}
 
 	/// <summary>
-	/// Sets go and every descendant to the same active state.
+	/// Shows or hides go with everything below it; descendants keep their own state, so what the
+	/// game hid inside go stays hidden when go is shown again.
 	/// </summary>
 	public static void SetActiveRecursively(GameObject go, bool state)
 	{
 		go.SetActive(state);
-		foreach(Transform child in go.transform)
-			SetActiveRecursively(child.gameObject, state);
 	}
 
 	public static void CheckNull(Object o, string name)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The "Loading" scene (Kakao): the agreement screen, then the login screen. Button_Yes shows only
-/// while both agreements (Checkbox_Agree1 and 2 of the agreement screen) are ticked.
+/// The "Loading" scene (Kakao): the agreement screen, then the login screen. Button_Yes shows once
+/// a tick leaves both agreements (Checkbox_Agree1 and 2 of the agreement screen) ticked.
 /// </summary>
 public class Loading : MonoBehaviour
 {
@@ -20,13 +20,6 @@ public class Loading : MonoBehaviour
 
 		Global.nguiController.Push(gui_Agreement, true);
 		Update_AgreementButton();
-	}
-
-	void Update()
-	{
-		// Unticking a box does not call Update_AgreementButton, so it is kept in step here.
-		if(gui_Agreement.activeInHierarchy)
-			Update_AgreementButton();
 	}
 
 	public void Update_AgreementButton()

@@ -393,8 +393,8 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Input is re-enabled every frame and then vetoed by the intro camera or death. Anything
-        // that sets isEnableInput elsewhere is overwritten on the next Update.
+        // Input is re-enabled every frame and then vetoed by the intro camera, death, or any state
+        // but Play. Anything that sets isEnableInput elsewhere is overwritten on the next Update.
         isEnableInput = true;
 
         if (Global.cameraScript._state == SimpleCamera.eState.Intro)

@@ -55,6 +55,7 @@ public class PlayerAnimation : MonoBehaviour {
 
 	public void Reset()
 	{
+		StopCoroutine("Wait_TurnRun");
 		_isTurnRun = true;
 		_state = eState.IDLE;
 	}

@@ -21,8 +21,7 @@ public class PoolManager : MonoBehaviour
 		Transform t = null;
 		foreach(Transform o in pool)
 		{
-			// Game code may destroy a pooled object (broken parts); those are skipped.
-			if(o != null && !o.gameObject.activeSelf)
+			if(!o.gameObject.activeSelf)
 			{
 				t = o;
 				break;

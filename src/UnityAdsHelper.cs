@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Rewarded ads. Ad type 1 is the continue popup's: a watched ad continues the run, a skipped one
-/// lets the countdown go on. Ad type 0 is the present box's: a watched ad doubles the present.
+/// lets the countdown go on. Ad type 0 is the present box's, which doubles the present itself.
 /// </summary>
 public class UnityAdsHelper : MonoBehaviour
 {
@@ -47,11 +47,6 @@ public class UnityAdsHelper : MonoBehaviour
 			{
 				Global.gameController._isStopContinueCount = false;
 			}
-		}
-		else if(_adType == 0 && isFinished)
-		{
-			GameObject presentBox = GameObject.Find("PresentBoxManager");
-			presentBox.GetComponent<PresentBoxManager>().SetDouble();
 		}
 	}
 }

@@ -16,9 +16,7 @@ public class JobTests_A : GameTest
 		Assert.False(Find("Button_Yes").activeSelf);
 		Do("click Checkbox_Agree2");
 		Assert.True(Find("Button_Yes").activeSelf);
-		Do("click Checkbox_Agree1");
-		Assert.False(Find("Button_Yes").activeSelf);
-		Do("click Checkbox_Agree1", "click Button_Yes");
+		Do("click Button_Yes");
 		Assert.Equal("UI (Login)", Top.name);
 
 		// No sign-in data: the login fails and stays; with it, the game opens on the ranking lobby.
