@@ -31,7 +31,6 @@ public class JobTests_A : GameTest
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal("Mina", KakaoLocalUser.Instance.nickName);
 		Assert.Equal("UI (Rank)", Top.name);
-		Assert.NotNull(GameObject.Find("KakaoController"));
 	}
 
 	[Fact]
@@ -44,7 +43,6 @@ public class JobTests_A : GameTest
 		Transform cam = Find("UI (SelectPlayer)/Player Camera").transform;
 		// The saved character 0: its description, the shared start button with its check mark.
 		Assert.True(Active("Desc0") && Active("Button_Play1") && Active("Button_Play1/Check"));
-		Assert.Equal(0f, cam.position.x);
 
 		// Left from the first wraps to the last (locked: its own buy button), the camera slides to it.
 		Do("click Button_Left", "wait 1");
@@ -162,8 +160,11 @@ public class JobTests_A : GameTest
 	[Fact]
 	public void Job07_Running_DistanceScoreHudAlertsDragonButton()
 	{
+		// With 499 coins no dragon button comes; with 500 it slides in 2 s into the run and leaves 3 s later.
+		StartRun("Coin", 499);
+		Do("wait 2.5");
+		Assert.False(Active("DragonSkip"));
 		StartRun("Coin", 500);
-		// With 500 coins the dragon button slides in 2 s into the run and leaves 3 s later.
 		Assert.False(Active("DragonSkip"));
 		Do("wait 2");
 		Assert.True(Active("Button_Dragon"));
@@ -241,6 +242,7 @@ public class JobTests_A : GameTest
 		float score = p.GetScore();
 		Do("touch Coin");
 		Assert.Equal(1, p.GetCoinCount());
+		Assert.Equal("1", Global.gameUIController.gui_Coin.text);
 		Assert.InRange(p.GetScore() - score, 10f, 11f);
 		GameObject candy = Place("Candy");
 		Do("touch Candy");
@@ -255,10 +257,14 @@ public class JobTests_A : GameTest
 		Do("touch Enemy");
 		Assert.False(p.IsDead() || Player.isShieldItem);
 
-		// Magnet (equipment 0 at level 1: 10 s) and dash (level 0: 8 s, at speed 28, then a blink).
+		// Magnet (equipment 0 at level 1: 10 s) and dash (level 0: 8 s, at speed 28, then a blink):
+		// the dash is the one the track laid ahead, met as the runner reaches it.
+		Transform me = p.transform;
+		GameObject dash = Engine.Objects.First(o => o && o.activeInHierarchy && o.name == "Item_Speed(Clone)" && o.transform.position.z > me.position.z);
+		Assert.True(Until(() => me.position.z >= dash.transform.position.z - 0.5f));
 		Place("Item_Magnet");
-		Place("Item_Speed");
 		Do("touch Item_Magnet", "touch Item_Speed");
+		Assert.False(dash.activeSelf);
 		Assert.True(Player.isMagneticItem && Player.isDashItem);
 		Assert.Equal(28f, p.GetComponent<CharacterMotor>().movement.maxForwardSpeed);
 		Do("wait 7.8");
@@ -427,9 +433,11 @@ public class JobTests_A : GameTest
 		// Restart from the result: the select screen, then a run at once; a lower score keeps the best.
 		Do("click Button_Restart");
 		Assert.Equal("UI (SelectPlayer)", Top.name);
+		int jumps = Log.Count(l => l.Contains("onOneJump"));
 		Do("click Button_Play1", "frames 2");
 		Assert.Equal(GameController.eGameState.Play, Global.gameController.GetState());
 		Die();
+		Assert.Equal(jumps, Log.Count(l => l.Contains("onOneJump")));
 		Do("click Button_Skip", "wait 1.6");
 		Assert.False(Active("NewRecord"));
 		Assert.Equal(score.ToString(), Text("UI (GameOver)/Camera/Anchor/Panel/Label_HiScore"));

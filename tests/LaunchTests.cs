@@ -10,6 +10,7 @@ public class LaunchTests : GameTest
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal("Korean", PlayerPrefs.GetString("Language"));
 		Assert.Equal(60, Application.targetFrameRate);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.Equal("UI (Title)", Top.name);
 
 		Launch(kakao: true, language: SystemLanguage.French);

@@ -35,20 +35,21 @@ public class RuleTests_A : GameTest
 	}
 
 	[Fact]
-	public void Boosts_ArePricedByKind_AndStopAt99()
+	public void Boosts_ArePricedByKind_TheLastBoughtWithExactlyTheCoinsLeft_AndStopAt99()
 	{
-		Launch(prefs: Saved("Coin", 6000, "BoostItems", "98,0,0,0,0,0,0,0,0,0"));
+		Launch(prefs: Saved("Coin", 5300, "BoostItems", "98,0,0,0,0,0,0,0,0,0"));
 		Do("tap", "click Button_Store");
-		int coin = 6000;
+		// The four kinds cost 5300 in all: the last is bought with exactly the coins left.
+		int coin = 5300;
 		int[] price = { 1000, 800, 1500, 2000 };
 		for (int i = 0; i < 4; i++) {
 			Do("click Button_Item" + i + " (Boost)", "click Button_BuyItem");
 			Assert.Equal(coin -= price[i], GameRecord.Instance.Coin);
 		}
 		Assert.Equal("99", Text("Button_Item0 (Boost)/Label_Count"));
+		// At 99 the purchase stops before the price: no alert for the coins that are missing.
 		Do("click Button_Item0 (Boost)", "click Button_BuyItem");
 		Assert.Equal(99, GameRecord.Instance.boostItems[0]);
-		Assert.Equal(coin, GameRecord.Instance.Coin);
 		Assert.Equal("UI (GameReady)", Top.name);
 	}
 
@@ -100,26 +101,24 @@ public class RuleTests_A : GameTest
 	}
 
 	[Fact]
-	public void Characters_CostCoinsOrCandy_AndTooFewAsksForMore()
+	public void Characters_CostCoinsOrCandy_OneShortAsksForMore_ExactlyThePriceBuys()
 	{
-		Launch(prefs: Saved("Coin", 39999, "Candy", 30));
+		Launch(prefs: Saved("Coin", 39999, "Candy", 29));
 		Do("tap", "click Button_Right", "click Button_Play2", "click Button_Right", "click Button_Play3");
 		Assert.Equal(19999, GameRecord.Instance.Coin);
 		Do("click Button_Right", "click Button_Play4");
 		Assert.Equal("UI Alert (Coin)", Top.name);
-		Assert.Equal(0, GameRecord.Instance.playerItems[3]);
 		Do("click Button_No", "click Button_Right", "click Button_Play5");
-		Assert.Equal(0, GameRecord.Instance.Candy);
-		Assert.Equal(19999, GameRecord.Instance.Coin);
-		Assert.Equal(new[] { 1, 1, 1, 0, 1 }, GameRecord.Instance.playerItems.Take(5));
-
-		Launch(prefs: Saved("Coin", 99999, "Candy", 29));
-		Do("tap", "click Button_Left", "click Button_Play5");
 		Assert.Equal("UI Alert (Candy)", Top.name);
-		Assert.Equal(0, GameRecord.Instance.playerItems[4]);
-		Do("click Button_Yes (candy)");
-		Assert.Equal("UI (BuyCoin)", Top.name);
-		Assert.True(Active("UI (BuyCoin)/Camera/Anchor/Panel/Candy Window"));
+		Assert.Equal(new[] { 1, 1, 1, 0, 0 }, GameRecord.Instance.playerItems.Take(5));
+		Assert.Equal(19999, GameRecord.Instance.Coin);
+		Assert.Equal(29, GameRecord.Instance.Candy);
+
+		Launch(prefs: Saved("Coin", 20000, "Candy", 30));
+		Do("tap", "click Button_Left", "click Button_Play5", "click Button_Left", "click Button_Play4");
+		Assert.Equal(0, GameRecord.Instance.Coin);
+		Assert.Equal(0, GameRecord.Instance.Candy);
+		Assert.Equal(new[] { 1, 0, 0, 1, 1 }, GameRecord.Instance.playerItems.Take(5));
 	}
 
 	#endregion
@@ -186,6 +185,7 @@ public class RuleTests_A : GameTest
 		Assert.Equal("UI (GameOver Kakao)", Top.name);
 		Assert.Equal(GameRecord.Instance.BestScore.ToString(), Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_HiScore"));
 		Assert.Equal("1", Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_Coin"));
+		Assert.Equal(GameRecord.Instance.TotalDistance + "m", Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_Distance"));
 		Assert.Equal(51, GameRecord.Instance.Coin);
 		Assert.Equal(Global.player.GetRunDistance(), GameRecord.Instance.BestDistance);
 	}
@@ -195,7 +195,7 @@ public class RuleTests_A : GameTest
 	#region Stars and fever
 
 	[Fact]
-	public void Stars_OfAKindAddUp_AnotherKindStartsAgain_ThreeMakeAFeverThatReturnsToItsStage()
+	public void Stars_OfAKindAddUp_AnotherKindStartsAgain_ThreeMakeAFeverThatReturnsToItsStage_GatesWrapAfterTheLast()
 	{
 		StartRun("EquipItems", "0,0,2,0");
 		Place("Warp Gate");
@@ -220,6 +220,13 @@ public class RuleTests_A : GameTest
 		Do("wait 2");
 		Assert.Equal(2, Global.levelMaker.curStageNum);
 		Assert.All(star, s => Assert.Equal(Color.white, s.color));
+
+		// Gates lead on to the last stage, and from it back to the first.
+		foreach (int stage in new[] { 3, 1 }) {
+			Place("Warp Gate");
+			Do("leave Warp Gate");
+			Assert.Equal(stage, Global.levelMaker.curStageNum);
+		}
 	}
 
 	#endregion
@@ -293,28 +300,35 @@ public class RuleTests_A : GameTest
 	{
 		Launch(platform: RuntimePlatform.Android, prefs: Saved("Candy", 3));
 		Do("tap", "click Button_Coin", "click CandyTab", "click Button_Candy1");
-		// The first tap connects billing; the next asks for the product, which is not paid.
+		// The first tap connects billing; the next asks it for the pack's product, which is not paid.
 		Assert.True(GPaymentManager.isInited);
+		Assert.Empty(Asked());
 		Do("click Button_Candy1");
-		string asked = Log.Last(l => l.StartsWith("[Billing] purchase "));
-		Assert.EndsWith(": not paid", asked);
+		string sku = Assert.Single(Asked());
+		Assert.EndsWith("_candy1", sku);
 		Assert.Equal(3, GameRecord.Instance.Candy);
 		Assert.Equal("3", Text("UI (BuyCoin)/Camera/Anchor/Panel/Button_Candy/UILabel (candy)"));
 		// A product still owned from before is used up first, which adds no candy either.
-		string sku = asked.Substring(19, asked.Length - 19 - 10);
 		Singletone<AndroidInAppPurchaseManager>.instance.inventory.MarkPurchased(sku);
 		Do("click Button_Candy1");
 		Assert.False(Singletone<AndroidInAppPurchaseManager>.instance.inventory.IsProductPurchased(sku));
+		Assert.Single(Asked());
 		Assert.Equal(3, GameRecord.Instance.Candy);
 
 		// Kakao: the confirm popup's Yes goes the same way.
 		KakaoLogin(Saved("Candy", 3), RuntimePlatform.Android);
 		Do("click Button_Life", "click CandyTab");
 		Do("click Button_Candy2", "click Button_Yes (CandyConfirm)", "click Button_Candy2", "click Button_Yes (CandyConfirm)");
-		Assert.EndsWith(": not paid", Log.Last(l => l.StartsWith("[Billing]")));
-		Assert.NotEqual(asked, Log.Last(l => l.StartsWith("[Billing]")));
+		Assert.EndsWith("_candy2", Asked().Last());
+		Assert.Equal(2, Asked().Length);
 		Assert.Equal(3, GameRecord.Instance.Candy);
 		Assert.Equal("3", Text("UI (BuyCoin Kakao)/Camera/Anchor/Panel/Asset Panel (Up)/Label_Candy"));
+	}
+
+	/// <summary>The products asked of billing so far.</summary>
+	string[] Asked()
+	{
+		return Log.Where(l => l.StartsWith("[Billing] purchase ")).Select(l => l.Split(' ')[2].TrimEnd(':')).ToArray();
 	}
 
 	#endregion

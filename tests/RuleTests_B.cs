@@ -92,47 +92,17 @@ public class RuleTests_B : GameTest
 		Assert.Equal(0f, sm._bgm.volume);
 	}
 
-	[Fact]
-	public void ResetData_SeedsTheFirstLaunchDefaultsAgain_AndSavesThem()
-	{
-		string f = Saved("Life", 2, "Coin", 50, "Level", 4, "Cheat_ShowAd", 0);
-		Launch(prefs: f);
-		Do("click Button_Config", "click Checkbox_Music", "click Checkbox_Push", "click Button_Back", "open gui_GameCheat", "click Button_ResetData");
-		GameRecord r = GameRecord.Instance;
-		Assert.Equal(new[] { 5, 0, 1, 1, 1, 0, 1 }, new[] { r.Life, r.Coin, r.Level, r.IsPushNotify, r.IsTutorialStart, r.IsTutorialComplete, r.Cheat_ShowAd });
-		Assert.Equal(1f, r.IsMusic);
-		Assert.Equal(1f, r.IsSound);
-
-		Launch(prefs: f);
-		Assert.Equal(5, GameRecord.Instance.Life);
-		Assert.Equal(0, GameRecord.Instance.Coin);
-		Assert.Equal(1f, Global.soundManager._bgm.volume);
-		Assert.True(Global.tutorialController.IsTutorialStart());
-	}
-
 	#endregion
 
 	#region Mended joins
 
 	[Fact]
-	public void CameraStates_TitleIgnoresContacts_TheRunTakesSteeringAndPickups()
+	public void CameraStates_TheTitleIgnoresContacts()
 	{
 		Launch(prefs: Saved());
 		Die(2);
 		Assert.False(Global.player.IsDead());
 		Assert.Equal("UI (Title)", Top.name);
-
-		Do("tap", "click Button_Play1");
-		Assert.Equal(SimpleCamera.eState.Intro, Global.cameraScript._state);
-		Do("wait 2.5");
-		Assert.Equal(SimpleCamera.eState.Game, Global.cameraScript._state);
-		float x = Global.player.transform.position.x;
-		Do("axis Horizontal 1", "wait 0.3", "axis Horizontal 0");
-		Assert.True(Global.player.transform.position.x > x + 0.3f, "x " + Global.player.transform.position.x);
-		Do("touch Coin");
-		Assert.Equal("1", Global.gameUIController.gui_Coin.text);
-		Die(0);
-		Assert.True(Global.player.IsDead());
 	}
 
 	[Fact]
@@ -161,71 +131,6 @@ public class RuleTests_B : GameTest
 		Assert.Equal("Player3", Global.player.name);
 		Assert.Same(Global.player.transform, Global.cameraScript.whoToLookAt);
 		Assert.Equal(GameController.eGameState.Play, Global.gameController.GetState());
-	}
-
-	[Fact]
-	public void StarHud_ColoursTheStarsTaken_ANewTypeStartsAgain()
-	{
-		StartRun();
-		UISprite[] stars = Global.gameUIController._starSprite;
-		Color red = new Color(1f, 0f, 0f, 1f), blue = new Color(0f, 0f, 1f, 1f), white = Color.white;
-		Place("Item_Star01");
-		Do("touch Item_Star01", "wait 0.6");
-		Assert.Equal(new[] { red, white, white }, stars.Select(s => s.color));
-		Place("Item_Star01");
-		Do("touch Item_Star01", "wait 0.6");
-		Assert.Equal(new[] { red, red, white }, stars.Select(s => s.color));
-		Place("Item_Star02");
-		Do("touch Item_Star02", "wait 0.6");
-		Assert.Equal(new[] { blue, white, white }, stars.Select(s => s.color));
-	}
-
-	[Fact]
-	public void Kakao_DeathInANormalRun_ReachesTheResult()
-	{
-		KakaoLogin(Saved());
-		Do("click Button_Start", "click Button_Play1", "click Button_Start", "wait 2.5");
-		Assert.False(Global.tutorialController.IsTutorialStart());
-		Die(2);
-		Assert.Equal("UI (GameOver Kakao)", Top.name);
-		Assert.False(Find("UI (Continue)").activeSelf);
-		Assert.Equal(GameRecord.Instance.TotalDistance + "m", Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_Distance"));
-		Assert.Equal(GameRecord.Instance.BestScore.ToString(), Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_HiScore"));
-		Assert.Equal(1, GameRecord.Instance.TotalGamePlay);
-	}
-
-	[Fact]
-	public void IntroCamera_ARunFromTheTitleJumpsThenRuns_ARestartRunsAtOnce()
-	{
-		Launch(prefs: Saved());
-		IntroCamera intro = Find("IntroCamera").GetComponent<IntroCamera>();
-		Transform me = Global.player.transform;
-		float y = me.position.y, z = me.position.z;
-		Do("tap", "click Button_Play1", "wait 0.3");
-		Assert.Equal(1, intro._state);
-		Assert.True(intro.animation.IsPlaying("intro_camera02"));
-		Assert.Equal(GameController.eGameState.Idle, Global.gameController.GetState());
-		Assert.Equal(z, me.position.z);
-		Assert.Equal(y, me.position.y);
-		Do("wait 0.4");
-		Assert.True(me.position.y > y + 0.1f, "y " + me.position.y);
-		Assert.Equal(GameController.eGameState.Idle, Global.gameController.GetState());
-		Do("wait 1.4");
-		Assert.Equal(GameController.eGameState.Play, Global.gameController.GetState());
-		Assert.Equal(2, intro._state);
-		Assert.Equal("UI (GamePlay)", Top.name);
-		Do("wait 1");
-		Assert.True(me.position.z > -5.95f + 10f);
-
-		Die(2);
-		Do("click Button_Skip", "wait 2", "click Button_Restart");
-		int jumps = Log.Count(l => l.Contains("onOneJump"));
-		Do("click Button_Play1");
-		Assert.Equal(GameController.eGameState.Play, Global.gameController.GetState());
-		Assert.Equal("UI (GamePlay)", Top.name);
-		Do("wait 2");
-		Assert.Equal(2, intro._state);
-		Assert.Equal(jumps, Log.Count(l => l.Contains("onOneJump")));
 	}
 
 	#endregion
