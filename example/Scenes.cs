@@ -256,6 +256,8 @@ public static class Scenes
 			GameObject go = Node(null, "Player" + i, typeof(CharacterController), typeof(CharacterMotor), typeof(PlayerInput),
 				typeof(PlayerAnimation), typeof(PlayerItem), typeof(Player));
 			go.tag = "Player";
+			// Each character stands on the track at the start point, the height its motor lands on.
+			go.transform.position = new Vector3(0f, 2.1f, -5.95f);
 			Clips(go, WrapMode.Loop, "run", "idle");
 			Clips(go, WrapMode.Once, "jump", "slide", "turn_run", "turn_run_left");
 			// Head-turn bones of both rigs that PlayerAnimation looks up by the saved character.

@@ -225,7 +225,10 @@ public class JobTests_A : GameTest
 		Do("swipe up", "wait 0.3");
 		Assert.True(me.position.y > 3f);
 		Assert.Equal(PlayerAnimation.eState.JUMP, anim.State);
+		// A swipe up in the air is dropped, not kept for the landing.
+		Do("swipe up");
 		Assert.True(Until(() => anim.State == PlayerAnimation.eState.RUN, 2f));
+		Do("frames 2");
 		Assert.Equal(2.1f, me.position.y, 1);
 		Do("swipe down");
 		Assert.Equal(PlayerAnimation.eState.SLIDE, anim.State);

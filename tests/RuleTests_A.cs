@@ -220,6 +220,10 @@ public class RuleTests_A : GameTest
 		Do("wait 2");
 		Assert.Equal(2, Global.levelMaker.curStageNum);
 		Assert.All(star, s => Assert.Equal(Color.white, s.color));
+		// Lifted above the rebuilt stage, the runner drops back onto the track and lands.
+		Assert.True(Until(() => Global.player.GetComponent<CharacterMotor>().IsGrounded(), 2f));
+		Assert.Equal(2.1f, Global.player.transform.position.y, 1);
+		Assert.Equal(PlayerAnimation.eState.RUN, Global.player.GetComponent<PlayerAnimation>().State);
 	}
 
 	#endregion
