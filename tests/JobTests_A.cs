@@ -71,13 +71,19 @@ public class JobTests_A : GameTest
 	[Fact]
 	public void Job04_BuyingALockedCharacter()
 	{
-		Launch(prefs: Saved("Coin", 6000));
+		string f = Saved("Coin", 6000);
+		Launch(prefs: f);
 		Do("tap", "click Button_Right", "click Button_Play2");
 		// Character 1 costs 5000 coins: paid, owned, the shared start button shows (not yet chosen).
 		Assert.Equal(1000, GameRecord.Instance.Coin);
 		Assert.Equal(1, GameRecord.Instance.playerItems[1]);
 		Assert.Equal("1000", Text("UI (SelectPlayer)/Camera/Anchor/Panel/Button_Coin/UILabel (coin)"));
 		Assert.True(Active("Button_Play1") && !Active("Button_Play2") && !Active("Button_Play1/Check"));
+		// The purchase is saved at once: the app quits (writing only what was saved) and the character stays owned.
+		PlayerPrefs.Save();
+		Launch(prefs: f);
+		Do("tap", "click Button_Right");
+		Assert.Equal(1, GameRecord.Instance.playerItems[1]);
 
 		// Its start button runs with it, and it is the saved choice.
 		Do("click Button_Play1", "wait 2.5");
@@ -112,6 +118,8 @@ public class JobTests_A : GameTest
 		KakaoLogin();
 		Do("click Button_Start");
 		Assert.Equal("UI (SelectPlayer Kakao)", Top.name);
+		// Its counts are the asset panel's only.
+		Assert.Null(Helper.FindChild(Top, "UILabel (coin)"));
 		Do("click Button_Play1");
 		Assert.Equal("UI (GameReady)", Top.name);
 		Do("click Button_Start", "wait 2.5");
@@ -123,7 +131,8 @@ public class JobTests_A : GameTest
 	[Fact]
 	public void Job06_GameReady_UpgradeAndBoost()
 	{
-		Launch(prefs: Saved("Coin", 3000));
+		string f = Saved("Coin", 3000);
+		Launch(prefs: f);
 		Do("tap", "click Button_Store");
 		Assert.Equal("UI (GameReady)", Top.name);
 		Assert.Equal("500", Text("Equip/Window/Label_Price"));
@@ -139,6 +148,11 @@ public class JobTests_A : GameTest
 		Assert.True(Active("Equip/Window/Gage1") && !Active("Equip/Window/Gage2"));
 		Assert.Equal("2000", Text("Equip/Window/Label_Price"));
 		Assert.Equal("2500", Text("UI (GameReady)/Camera/Anchor/Panel/Asset Panel (Up)/Label_Coin"));
+		// Each purchase is saved at once: the app quits (writing only what was saved) and it stays.
+		PlayerPrefs.Save();
+		Launch(prefs: f);
+		Assert.Equal(1, GameRecord.Instance.equipItems[1]);
+		Do("tap", "click Button_Store");
 
 		// Boost 2 costs 1500: bought once; the second try finds too few coins and asks to buy some.
 		Do("click Button_Item2 (Boost)");
@@ -153,6 +167,9 @@ public class JobTests_A : GameTest
 		Assert.Equal(1000, GameRecord.Instance.Coin);
 		Do("click Button_No", "click Button_Back");
 		Assert.Equal("UI (SelectPlayer)", Top.name);
+		PlayerPrefs.Save();
+		Launch(prefs: f);
+		Assert.Equal(1, GameRecord.Instance.boostItems[2]);
 	}
 
 	[Fact]
@@ -273,6 +290,11 @@ public class JobTests_A : GameTest
 		Do("wait 0.3");
 		Assert.False(Player.isDashItem);
 		Assert.True(Player.isMagneticItem);
+		// The magnet pulls a coin within reach to the runner, who takes it on contact.
+		Assert.True(Until(() => Engine.Objects.Any(o => o && o.activeInHierarchy && o.tag == "Coin" && Vector3.Distance(o.transform.position, me.position) < 0.5f), 1.5f));
+		int coins = p.GetCoinCount();
+		Do("touch Coin");
+		Assert.Equal(coins + 1, p.GetCoinCount());
 		Do("wait 2");
 		Assert.False(Player.isMagneticItem);
 
@@ -285,7 +307,7 @@ public class JobTests_A : GameTest
 		Do("wait 1");
 		Assert.Equal(4, Global.levelMaker.curStageNum);
 		Do("touch Coin_Red");
-		Assert.Equal(5, p.GetCoinCount());
+		Assert.Equal(coins + 5, p.GetCoinCount());
 		Do("wait 9");
 		Assert.Equal(1, Global.levelMaker.curStageNum);
 		Assert.Equal(Color.white, Find("Stars/Star1").GetComponent<UISprite>().color);
@@ -512,6 +534,14 @@ public class JobTests_A : GameTest
 				Assert.True(Follow(() => GameObject.Find("PendingInputLeft Trigger")));
 				Do("touch PendingInputLeft Trigger");
 				Assert.True(hint[3].activeSelf && !hint[2].activeSelf);
+				Die();
+				Do("click Button_Restart", "click Button_Play1");
+			}
+			if (k == 2) Do("wait 3", "click Button_Pause", "click Button_Restart");
+			// A restart in a lesson, after a death or from the pause menu, gives that lesson again.
+			if (k == 1 || k == 2) {
+				Assert.True(Follow(() => hint[shown[k]].activeSelf || hint[shown[k + 1]].activeSelf));
+				Assert.True(hint[shown[k]].activeSelf);
 			}
 		}
 		Assert.Equal(1, GameRecord.Instance.IsTutorialStart);

@@ -161,6 +161,10 @@ public class RuleTests_A : GameTest
 		Die();
 		Assert.Equal("x1", Text("Button_CandyContinue/Label_Count"));
 		Assert.True(Active("Button_Ad"));
+		// So does a restart from the pause menu.
+		Do("click Button_Ad", "wait 7.5", "click Button_Pause", "click Button_Restart");
+		Die();
+		Assert.Equal("x1", Text("Button_CandyContinue/Label_Count"));
 	}
 
 	#endregion
@@ -188,6 +192,10 @@ public class RuleTests_A : GameTest
 		Assert.Equal(GameRecord.Instance.TotalDistance + "m", Text("UI (GameOver Kakao)/Camera/Anchor/Panel/Label_Distance"));
 		Assert.Equal(51, GameRecord.Instance.Coin);
 		Assert.Equal(Global.player.GetRunDistance(), GameRecord.Instance.BestDistance);
+		// Home: the lobby's row shows the new best, once.
+		Do("click Button_Home");
+		Assert.Equal(1, Rows("Rank Friend/Table"));
+		Assert.Equal(GameRecord.Instance.BestScore.ToString(), Text("Rank Friend/Table/Item 01/Label (Score)"));
 	}
 
 	#endregion

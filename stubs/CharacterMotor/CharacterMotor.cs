@@ -24,8 +24,6 @@ public class CharacterMotor : MonoBehaviour
 	public CharacterMotorJumping jumping = new CharacterMotorJumping();
 
 	const float Gravity = 20f;
-	/// <summary>How far above the ground the motor may be put (a rounding of the game's own moves) and still stand on it.</summary>
-	const float Skin = 0.01f;
 
 	CharacterController mController;
 	float mVerticalSpeed;
@@ -54,7 +52,7 @@ public class CharacterMotor : MonoBehaviour
 			SendMessage("OnJump", null, SendMessageOptions.DontRequireReceiver);
 		}
 		inputJump = false;
-		if (mVerticalSpeed != 0f || transform.position.y > mGroundY + Skin) mGrounded = false;
+		if (mVerticalSpeed != 0f || transform.position.y > mGroundY) mGrounded = false;
 		if (!mGrounded) mVerticalSpeed -= Gravity * Time.deltaTime;
 		velocity.y = mVerticalSpeed;
 		mController.Move(velocity * Time.deltaTime);
