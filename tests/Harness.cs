@@ -45,7 +45,6 @@ public abstract class GameTest : IDisposable
 		Global.newSelectEquipItem = -1;
 		Player.isEnableInput = Player.isMagneticItem = Player.isShieldItem = Player.isDashItem = false;
 		KakaoService.Logout();
-		KakaoService.Sent.Clear();
 		KakaoService.DataFile = Sample;
 		GPaymentManager.isInited = false;
 		Singletone<AndroidInAppPurchaseManager>.instance.inventory = new AndroidInventory();
@@ -182,7 +181,14 @@ public abstract class GameTest : IDisposable
 	{
 		Vector3 me = Global.player.GetControlPlayer().transform.position;
 		return Engine.Objects.FirstOrDefault(o => o && o.activeInHierarchy && o.name == "Turn Trigger(Clone)"
-			&& new Vector2(o.transform.position.x - me.x, o.transform.position.z - me.z).magnitude < 2.5f);
+			&& Vector3.Distance(new Vector3(o.transform.position.x, me.y, o.transform.position.z), me) < 2.5f);
+	}
+
+	/// <summary>The turn from one heading to another, in degrees (-180, 180].</summary>
+	protected static float DeltaAngle(float from, float to)
+	{
+		float d = ((to - from) % 360f + 360f) % 360f;
+		return d > 180f ? d - 360f : d;
 	}
 
 	/// <summary>Runs on until the runner is on a turn block; the side it turns to.</summary>

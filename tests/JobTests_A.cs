@@ -25,10 +25,10 @@ public class JobTests_A : GameTest
 		string data = KakaoService.DataFile;
 		KakaoService.DataFile = null;
 		Do("click Button_Login", "frames 2");
-		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("LevelMaker"));
 		KakaoService.DataFile = data;
 		Do("click Button_Login", "frames 3");
-		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("LevelMaker"));
 		Assert.Equal("Mina", KakaoLocalUser.Instance.nickName);
 		Assert.Equal("UI (Rank)", Top.name);
 		Assert.NotNull(GameObject.Find("KakaoController"));
@@ -201,7 +201,7 @@ public class JobTests_A : GameTest
 		Do("frames 2");
 		Assert.Equal(yaw, me.eulerAngles.y);
 		Do(side == "left" ? "key Q" : "key E", "frames 1");
-		Assert.Equal(side == "left" ? -90f : 90f, Mathf.DeltaAngle(yaw, me.eulerAngles.y), 1);
+		Assert.Equal(side == "left" ? -90f : 90f, DeltaAngle(yaw, me.eulerAngles.y), 1);
 		Do("wait 1");
 		Assert.True(OnTrack());
 
@@ -210,7 +210,7 @@ public class JobTests_A : GameTest
 		side = NextTurnBlock();
 		Do("touch PendingInput Trigger", "swipe " + side);
 		EnterTurnTrigger();
-		Assert.Equal(side == "left" ? -90f : 90f, Mathf.DeltaAngle(yaw, me.eulerAngles.y), 1);
+		Assert.Equal(side == "left" ? -90f : 90f, DeltaAngle(yaw, me.eulerAngles.y), 1);
 		Do("wait 1");
 		Assert.True(OnTrack());
 
@@ -273,7 +273,7 @@ public class JobTests_A : GameTest
 		for (int i = 1; i <= 3; i++) {
 			Place("Item_Star01");
 			Do("touch Item_Star01", "wait 0.6");
-			Assert.Equal(Color.red, Find("Stars/Star" + i).GetComponent<UISprite>().color);
+			Assert.Equal(new Color(1f, 0f, 0f, 1f), Find("Stars/Star" + i).GetComponent<UISprite>().color);
 		}
 		Do("wait 1");
 		Assert.Equal(4, Global.levelMaker.curStageNum);
@@ -281,7 +281,7 @@ public class JobTests_A : GameTest
 		Assert.Equal(5, p.GetCoinCount());
 		Do("wait 9");
 		Assert.Equal(1, Global.levelMaker.curStageNum);
-		Assert.Equal(Color.white, Find("Stars/Star1").GetComponent<UISprite>().color);
+		Assert.Equal(new Color(1f, 1f, 1f, 1f), Find("Stars/Star1").GetComponent<UISprite>().color);
 	}
 
 	[Fact]
@@ -306,7 +306,7 @@ public class JobTests_A : GameTest
 		Assert.Equal(2f, dragon.transform.position.y, 3);
 		float yaw = dragon.transform.eulerAngles.y;
 		Assert.True(Follow(() => dragon.transform.eulerAngles.y != yaw));
-		Assert.Equal(90f, Mathf.Abs(Mathf.DeltaAngle(yaw, dragon.transform.eulerAngles.y)), 1);
+		Assert.Equal(90f, Mathf.Abs(DeltaAngle(yaw, dragon.transform.eulerAngles.y)), 1);
 		int d = Global.player.GetRunDistance();
 		float t = Time.time;
 		Follow(() => false, 1f);

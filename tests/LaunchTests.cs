@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,14 +7,19 @@ public class LaunchTests : GameTest
 	[Fact]
 	public void Launch_LoadsGameInThePlainFlavourAndLoadingInKakao_KeepingOnlyKorean()
 	{
-		Launch(language: SystemLanguage.Korean);
-		Assert.Equal("Game", Application.loadedLevelName);
-		Assert.Equal("Korean", PlayerPrefs.GetString("Language"));
+		// The language is read back from the saved progress, as the start writes it.
+		string prefs = Saved();
+		Launch(language: SystemLanguage.Korean, prefs: prefs);
+		Assert.NotNull(GameObject.Find("LevelMaker"));
+		PlayerPrefs.Save();
+		Assert.Contains("Language\ts\tKorean\n", File.ReadAllText(prefs));
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.Equal("UI (Title)", Top.name);
 
-		Launch(kakao: true, language: SystemLanguage.French);
-		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.Equal("English", PlayerPrefs.GetString("Language"));
+		// Any other system language (here French, which the stand-in does not name) is kept as English.
+		Launch(kakao: true, language: (SystemLanguage)14, prefs: prefs);
+		Assert.NotNull(GameObject.Find("Loading"));
+		PlayerPrefs.Save();
+		Assert.Contains("Language\ts\tEnglish\n", File.ReadAllText(prefs));
 	}
 }

@@ -177,7 +177,7 @@ public class RuleTests_A : GameTest
 		Die();
 		Assert.Equal("UI (GameOver)", Top.name);
 		Assert.True(GameRecord.Instance.BestScore > 0);
-		Assert.Equal(GameRecord.Instance.BestScore, Find("GPlayerManager").GetComponent<GPlayerManager>().lastReportedScore);
+		Assert.Equal("[GPlay] best score reported: " + GameRecord.Instance.BestScore, Log.Last(l => l.StartsWith("[GPlay]")));
 
 		// Kakao: its own result screen, with the records kept.
 		KakaoLogin(Saved("Coin", 50));
@@ -206,7 +206,8 @@ public class RuleTests_A : GameTest
 			Place(kind);
 			Do("touch " + kind, "wait 0.6");
 		}
-		Assert.Equal(new[] { Color.blue, Color.blue, Color.white }, star.Select(s => s.color));
+		Color blue = new Color(0f, 0f, 1f, 1f), white = new Color(1f, 1f, 1f, 1f);
+		Assert.Equal(new[] { blue, blue, white }, star.Select(s => s.color));
 		Assert.Equal(2, Global.levelMaker.curStageNum);
 		Place("Item_Star02");
 		Do("touch Item_Star02", "wait 1");
@@ -219,7 +220,7 @@ public class RuleTests_A : GameTest
 		Assert.Equal(4, Global.levelMaker.curStageNum);
 		Do("wait 2");
 		Assert.Equal(2, Global.levelMaker.curStageNum);
-		Assert.All(star, s => Assert.Equal(Color.white, s.color));
+		Assert.All(star, s => Assert.Equal(white, s.color));
 	}
 
 	#endregion
@@ -235,7 +236,7 @@ public class RuleTests_A : GameTest
 		var cases = new[] { (44.8f, "right"), (45.2f, "up"), (134.8f, "up"), (135.2f, "left"), (224.8f, "left"),
 			(225.2f, "down"), (314.8f, "down"), (315.2f, "right") };
 		foreach ((float angle, string side) in cases) {
-			float a = angle * Mathf.Deg2Rad;
+			float a = angle * Mathf.PI / 180f;
 			Gesture g = new Gesture { swipeVector = new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * 100f };
 			EasyTouch.RaiseSwipe(g);
 			EasyTouch.RaiseSwipe(new Gesture { swipeVector = new Vector2(0f, -100f) });
@@ -264,16 +265,16 @@ public class RuleTests_A : GameTest
 		Do(left ? "key E" : "key Q", "frames 2");
 		Assert.Equal(yaw, me.eulerAngles.y);
 		Do(left ? "key Q" : "key E", "frames 1");
-		Assert.Equal(left ? -90f : 90f, Mathf.DeltaAngle(yaw, me.eulerAngles.y), 1);
+		Assert.Equal(left ? -90f : 90f, DeltaAngle(yaw, me.eulerAngles.y), 1);
 
 		// A both-way block: nothing is laid past it until the runner takes a side, then the track follows.
 		Assert.True(Follow(() => Global.levelMaker.Check_TurnBlock() && Global.levelMaker.GetCurrent_TurnBlockType() == Platform.BlockType.BT_BOTH_TURN, 300f));
-		Vector3 ahead = me.forward;
-		Platform t = Laid().OrderBy(b => Vector3.Dot(b.transform.position, ahead)).Last();
+		Vector3 ahead = me.TransformDirection(new Vector3(0f, 0f, 1f));
+		Platform t = Laid().OrderBy(b => b.transform.position.x * ahead.x + b.transform.position.z * ahead.z).Last();
 		Assert.Equal(Platform.BlockType.BT_BOTH_TURN, t._blockType);
 		EnterTurnTrigger();
 		Do("key Q", "frames 1");
-		Vector3 next = t.transform.position - me.right * 10f;
+		Vector3 next = t.transform.position - me.TransformDirection(new Vector3(10f, 0f, 0f));
 		Assert.Contains(Laid(), b => (b.transform.position - next).magnitude < 0.1f);
 		Do("wait 1");
 		Assert.True(OnTrack());

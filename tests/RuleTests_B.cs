@@ -168,7 +168,7 @@ public class RuleTests_B : GameTest
 	{
 		StartRun();
 		UISprite[] stars = Global.gameUIController._starSprite;
-		Color red = new Color(1f, 0f, 0f, 1f), blue = new Color(0f, 0f, 1f, 1f), white = Color.white;
+		Color red = new Color(1f, 0f, 0f, 1f), blue = new Color(0f, 0f, 1f, 1f), white = new Color(1f, 1f, 1f, 1f);
 		Place("Item_Star01");
 		Do("touch Item_Star01", "wait 0.6");
 		Assert.Equal(new[] { red, white, white }, stars.Select(s => s.color));
@@ -203,7 +203,7 @@ public class RuleTests_B : GameTest
 		float y = me.position.y, z = me.position.z;
 		Do("tap", "click Button_Play1", "wait 0.3");
 		Assert.Equal(1, intro._state);
-		Assert.True(intro.animation.IsPlaying("intro_camera02"));
+		Assert.True(intro.animation["intro_camera02"].enabled);
 		Assert.Equal(GameController.eGameState.Idle, Global.gameController.GetState());
 		Assert.Equal(z, me.position.z);
 		Assert.Equal(y, me.position.y);

@@ -39,7 +39,7 @@ public class AndroidInventory
 	/// <summary>Test-only: records that sku has been paid for.</summary>
 	public void MarkPurchased(string sku) { mOwned.Add(sku); }
 
-	public void Remove(string sku) { mOwned.Remove(sku); }
+	internal void Remove(string sku) { mOwned.Remove(sku); }
 }
 
 public class AndroidInAppPurchaseManager

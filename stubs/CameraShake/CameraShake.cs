@@ -5,8 +5,8 @@ namespace ThinksquirrelSoftware.Utilities
 {
 	public class CameraShake : MonoBehaviour
 	{
-		public float duration = 0.5f;
-		public float magnitude = 0.3f;
+		float duration = 0.5f;
+		float magnitude = 0.3f;
 
 		float mLeft;
 		Vector3 mOffset;

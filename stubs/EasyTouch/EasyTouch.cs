@@ -1,5 +1,4 @@
 // Stand-in for EasyTouch: the static swipe events; the host raises a swipe with Raise* (there is no touch screen).
-using System;
 using UnityEngine;
 
 public class Gesture
@@ -28,22 +27,13 @@ public static class EasyTouch
 	/// <summary>A finger starts moving and moves: raises On_SwipeStart then On_Swipe.</summary>
 	public static void RaiseSwipe(Gesture gesture)
 	{
-		Raise(On_SwipeStart, gesture);
-		Raise(On_Swipe, gesture);
+		if (On_SwipeStart != null) On_SwipeStart(gesture);
+		if (On_Swipe != null) On_Swipe(gesture);
 	}
 
 	/// <summary>The finger lifts: raises On_SwipeEnd.</summary>
 	public static void RaiseSwipeEnd(Gesture gesture)
 	{
-		Raise(On_SwipeEnd, gesture);
-	}
-
-	// Handlers of objects the host destroyed without OnDestroy (Engine.Reset) are passed over.
-	static void Raise(Delegate handlers, Gesture gesture)
-	{
-		if (handlers == null) return;
-		foreach (Delegate d in handlers.GetInvocationList())
-			if (!(d.Target is UnityEngine.Object o) || o != null)
-				((Action<Gesture>)Delegate.CreateDelegate(typeof(Action<Gesture>), d.Target, d.Method))(gesture);
+		if (On_SwipeEnd != null) On_SwipeEnd(gesture);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Kakao sign-in SDK: the signed-in user and friend list come from a JSON data file the host names; invites are recorded, not sent.
+// Stand-in for the Kakao sign-in SDK: the signed-in user and friend list come from a JSON data file the host names; invites are recorded in the log, not sent.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -36,8 +36,6 @@ public static class KakaoService
 {
 	/// <summary>JSON file: { "user": {userId, nickName, profileImageUrl, messageBlocked}, "friends": [ {userid, nickname, profileImageUrl, messageBlocked} ] }.</summary>
 	public static string DataFile;
-	/// <summary>Every invite asked for, as "friendId: message".</summary>
-	public static List<string> Sent = new List<string>();
 
 	class Data
 	{
@@ -78,8 +76,7 @@ public static class KakaoService
 	public static bool SendInviteMessage(string friendId, string message)
 	{
 		if (!KakaoFriends.Instance.friends.Exists(f => f != null && f.userid == friendId)) return false;
-		Sent.Add(friendId + ": " + message);
-		Debug.Log("[Kakao] invite recorded for " + friendId);
+		Debug.Log("[Kakao] invite recorded for " + friendId + ": " + message);
 		return true;
 	}
 }

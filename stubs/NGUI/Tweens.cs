@@ -1,11 +1,12 @@
-// Stand-in for NGUI TweenPosition and SpringPosition: move localPosition over time (tweens ignore the time scale, as paused menus need).
+// Stand-in for NGUI TweenPosition and SpringPosition: a tween moves localPosition over time (ignoring the time scale, as paused menus need);
+// a spring holds the target the game sets (no scene has one in motion).
 using UnityEngine;
 
 public class TweenPosition : MonoBehaviour
 {
-	public Vector3 from;
-	public Vector3 to;
-	public float duration = 1f;
+	Vector3 from;
+	Vector3 to;
+	float duration = 1f;
 
 	float mFactor;
 	bool mForward = true;
@@ -53,12 +54,4 @@ public class TweenPosition : MonoBehaviour
 public class SpringPosition : MonoBehaviour
 {
 	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
-
-	void Update()
-	{
-		Vector3 p = transform.localPosition;
-		if ((p - target).sqrMagnitude < 0.0001f) transform.localPosition = target;
-		else transform.localPosition = Vector3.Lerp(p, target, 1f - Mathf.Exp(-strength / 60f));
-	}
 }

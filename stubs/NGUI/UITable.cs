@@ -4,8 +4,7 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
-	public float cellHeight = 100f;
-	public Vector2 padding = Vector2.zero;
+	float cellHeight = 100f;
 
 	public void Reposition()
 	{
@@ -17,6 +16,6 @@ public class UITable : MonoBehaviour
 		}
 		rows.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		for (int i = 0; i < rows.Count; i++)
-			rows[i].localPosition = new Vector3(padding.x, -padding.y - i * (cellHeight + 2f * padding.y), 0f);
+			rows[i].localPosition = new Vector3(0f, -i * cellHeight, 0f);
 	}
 }

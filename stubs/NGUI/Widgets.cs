@@ -21,20 +21,13 @@ public class UIPanel : MonoBehaviour
 {
 	/// <summary>Static widgets are not re-read by the panel until it is refreshed.</summary>
 	public bool widgetsAreStatic;
-	public int refreshCount;
 
-	/// <summary>Rebuilds the panel from its widgets; with no renderer the rebuild is only counted.</summary>
-	public void Refresh() { refreshCount++; }
+	/// <summary>Rebuilds the panel from its widgets; with no renderer there is nothing to rebuild.</summary>
+	public void Refresh() { }
 }
 
 public class UIRoot : MonoBehaviour
 {
-	/// <summary>Virtual screen height in UI units: the root scales its children so this height fills the screen.</summary>
+	/// <summary>Virtual screen height in UI units (no drawing here, so nothing is scaled by it).</summary>
 	public int manualHeight = 720;
-
-	void Update()
-	{
-		float s = 2f / manualHeight;
-		transform.localScale = new Vector3(s, s, s);
-	}
 }

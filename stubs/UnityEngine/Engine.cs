@@ -33,13 +33,11 @@ namespace UnityEngine
 		public static IList<GameObject> Objects { get { return objects.AsReadOnly(); } }
 		internal static List<GameObject> All { get { return objects; } }
 
+		/// A new launch: every object is destroyed as a scene load destroys it (OnDisable, OnDestroy), kept ones too.
 		public static void Reset()
 		{
-			foreach (GameObject go in objects)
-			{
-				go.destroyed = true;
-				foreach (Component c in go.comps) c.destroyed = true;
-			}
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null) DestroyNow(go, true);
 			objects.Clear(); components.Clear(); coroutines.Clear(); doomed.Clear(); scenes.Clear();
 			pendingLevel = null; suppress = 0; inFrame = false;
 			time = 0; frameCount = 0; Time.timeScale = 1f;
@@ -60,7 +58,6 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keep) DestroyNow(go, true);
-			Application.loadedLevelName = name;
 			// As a scene loads, every object exists with its fields set before the first Awake.
 			suppress++;
 			try { build(); }
@@ -319,7 +316,6 @@ namespace UnityEngine
 			if (frameCount < co.resumeFrame) return false;
 			if (co.waitFor is WaitForSeconds) return time + 1e-5 >= co.until;
 			if (co.waitFor is Coroutine) return ((Coroutine)co.waitFor).done;
-			if (co.waitFor is WWW) return ((WWW)co.waitFor).isDone;
 			return true;
 		}
 
@@ -380,7 +376,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, GameObject parent, Dictionary<Object, Object> map)
 		{
 			GameObject go = new GameObject(src.name);
-			go.tag = src.tag; go.layer = src.layer; go.selfActive = src.selfActive;
+			go.tag = src.tag; go.selfActive = src.selfActive;
 			Transform t = go.transform, s = src.transform;
 			map[src] = go; map[s] = t;
 			if (parent == null)

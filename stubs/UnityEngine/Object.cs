@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver = 1 }
 
 	public class Object
 	{
@@ -28,16 +28,15 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj, true); }
+		internal static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj, true); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-		public static Object[] FindObjectsOfType(Type type)
+		static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Engine.All)
@@ -53,7 +52,6 @@ namespace UnityEngine
 			Object[] all = FindObjectsOfType(type);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public sealed class GameObject : Object
@@ -61,10 +59,8 @@ namespace UnityEngine
 		internal List<Component> comps = new List<Component>();
 		internal bool selfActive = true, keep, dying;
 		public string tag { get; set; }
-		public int layer { get; set; }
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -112,11 +108,6 @@ namespace UnityEngine
 			foreach (Component c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in comps) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() where T : Component
 		{
@@ -124,12 +115,6 @@ namespace UnityEngine
 			foreach (Component c in comps) if (c is T && !c.destroyed) r.Add((T)c);
 			return r.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
 			List<T> r = new List<T>();
@@ -142,41 +127,7 @@ namespace UnityEngine
 			foreach (Component c in comps) if (c is T && !c.destroyed) r.Add((T)c);
 			foreach (Transform child in transform.children) child.gameObject.Collect(r, includeInactive);
 		}
-		public T GetComponentInParent<T>() where T : Component
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return null;
-		}
-
-		public bool CompareTag(string t) { return tag == t; }
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		bool Broadcast(string methodName, object value)
-		{
-			if (!activeInHierarchy) return false;
-			bool got = Engine.Send(this, methodName, value);
-			foreach (Transform child in transform.children.ToArray()) got |= child.gameObject.Broadcast(methodName, value);
-			return got;
-		}
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value); }
 
 		public static GameObject Find(string name)
 		{
@@ -199,13 +150,8 @@ namespace UnityEngine
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		internal Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 
 	public class Component : Object
@@ -215,41 +161,23 @@ namespace UnityEngine
 		internal Engine.Hooks hooks;
 		public GameObject gameObject { get; internal set; }
 
-		public Component() { gameObject = pendingOwner; }
+		internal Component() { gameObject = pendingOwner; }
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		internal virtual bool isOn { get { return true; } }
 		internal virtual void Tick(float dt) { }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() where T : Component { return gameObject.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { gameObject.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
 
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Animation animation { get { return gameObject.animation; } }
-		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.collider; } }
-		public Camera camera { get { return gameObject.camera; } }
-		public AudioSource audio { get { return gameObject.audio; } }
-		public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
 	public class Behaviour : Component
@@ -263,16 +191,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
@@ -296,8 +222,6 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, co => co.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, co => co.stack.Count > 0 && co.stack.ToArray()[co.stack.Count - 1] == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, co => co == routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, co => true); }
 	}
 }

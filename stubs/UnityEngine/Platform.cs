@@ -12,16 +12,10 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return timeScale / 60f; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-	}
+	/// The keys the game reads, and Space, the Jump button.
+	public enum KeyCode { Escape = 27, Space = 32, E = 101, Q = 113, DownArrow = 274 }
 
 	/// Input state as the start sets it: axes stay until changed; key and mouse presses last one frame.
 	public static class Input
@@ -38,8 +32,7 @@ namespace UnityEngine
 
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static bool GetKeyDown(KeyCode key) { return keys.ContainsKey(key); }
-		public static bool GetButtonDown(string name) { return name == "Jump" && keys.ContainsKey(KeyCode.Space); }
-		public static bool GetButton(string name) { return GetButtonDown(name); }
+		public static bool GetButton(string name) { return name == "Jump" && keys.ContainsKey(KeyCode.Space); }
 		public static bool GetMouseButtonDown(int button) { return buttons.ContainsKey(button); }
 
 		internal static void EndFrame(int frame)
@@ -104,49 +97,37 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+		public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
+		internal static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 	}
 
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-		Android = 11, LinuxPlayer = 13, WebGLPlayer = 17, LinuxEditor = 16
-	}
+	/// The platforms the game tells apart, and LinuxEditor, where the start runs by default.
+	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxEditor = 16 }
 
-	public enum SystemLanguage
-	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-		Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
-	}
+	/// English, the default, and Korean, the one language the game keeps (it compares the name).
+	public enum SystemLanguage { English = 10, Korean = 23 }
 
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxEditor;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static int targetFrameRate = -1;
-		public static string loadedLevelName = "";
 		/// Loads the scene at the end of the current frame.
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		internal static void Reset()
 		{
 			platform = RuntimePlatform.LinuxEditor; systemLanguage = SystemLanguage.English;
-			targetFrameRate = -1; loadedLevelName = "";
+			targetFrameRate = -1;
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+	public enum ScreenOrientation { Portrait = 1 }
 
-	public sealed class SleepTimeout
+	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
+		internal const int SystemSetting = -2;
 	}
 
 	public static class Screen
@@ -165,19 +146,14 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return true; } }
 		static void Write(string line) { if (Engine.Log != null) Engine.Log(line); }
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Write("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { Write("Exception: " + e); }
+		internal static void LogException(Exception e) { Write("Exception: " + e); }
 	}
 
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
-		void Authenticate(Action<bool> callback);
 	}
 
 	/// No social platform is signed in.
@@ -186,8 +162,6 @@ namespace UnityEngine
 		sealed class NoUser : ILocalUser
 		{
 			public bool authenticated { get { return false; } }
-			public string userName { get { return ""; } }
-			public void Authenticate(Action<bool> callback) { callback(false); }
 		}
 		public static ILocalUser localUser { get; } = new NoUser();
 		public static void ShowLeaderboardUI() { Debug.Log("Social: no signed-in user, no leaderboard shown"); }

@@ -8,7 +8,7 @@ public class uScript_Triggers : MonoBehaviour
 	public class TriggerEventArgs : EventArgs
 	{
 		public GameObject GameObject { get; private set; }
-		public TriggerEventArgs(GameObject go) { GameObject = go; }
+		internal TriggerEventArgs(GameObject go) { GameObject = go; }
 	}
 	public delegate void TriggerEventHandler(object sender, TriggerEventArgs args);
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class uScriptLogic
 {
-	protected GameObject parentObject;
+	GameObject parentObject;
 
 	public virtual void SetParent(GameObject g) { parentObject = g; }
 }
@@ -17,13 +17,11 @@ public class uScript_GUI : MonoBehaviour
 [AttributeUsage(AttributeTargets.All)]
 public class FriendlyName : Attribute
 {
-	public string Name, Description;
-	public FriendlyName(string name, string description = "") { Name = name; Description = description; }
+	public FriendlyName(string name, string description = "") { }
 }
 
 [AttributeUsage(AttributeTargets.All)]
 public class NodePath : Attribute
 {
-	public string Path;
-	public NodePath(string path) { Path = path; }
+	public NodePath(string path) { }
 }

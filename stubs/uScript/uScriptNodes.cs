@@ -42,14 +42,12 @@ public class uScriptAct_GetAnimationState : uScriptLogic
 		animLength = Out ? s.length : 0f;
 		speed = Out ? s.speed : 0f;
 		layer = Out ? s.layer : 0;
-		wrapMode = Out ? s.wrapMode : WrapMode.Default;
+		wrapMode = Out ? s.wrapMode : default(WrapMode);
 	}
 }
 
 public class uScriptAct_StopAnimation : uScriptLogic
 {
-	public bool Out { get; private set; }
-
 	/// <summary>Stops the named clip on each target, or every clip when the name is empty.</summary>
 	public void In(GameObject[] Target, string AnimationName)
 	{
@@ -59,7 +57,6 @@ public class uScriptAct_StopAnimation : uScriptLogic
 			if (string.IsNullOrEmpty(AnimationName)) go.animation.Stop();
 			else go.animation.Stop(AnimationName);
 		}
-		Out = true;
 	}
 }
 
@@ -85,7 +82,7 @@ public class uScriptAct_PlayAnimation : uScriptLogic
 			float time = s.normalizedTime;
 			s.speed = SpeedFactor;
 			s.wrapMode = AnimWrapMode;
-			if (StopOtherAnimations) anim.Play(Animation, PlayMode.StopAll);
+			if (StopOtherAnimations) anim.Play(Animation, true);
 			else s.enabled = true;
 			s.normalizedTime = time;
 			mPlaying.Add(anim);
@@ -104,30 +101,26 @@ public class uScriptAct_PlayAnimation : uScriptLogic
 
 public class uScriptAct_GetChildrenByName : uScriptLogic
 {
-	public enum SearchType { Matches, StartsWith, EndsWith, Contains }
+	public enum SearchType { Matches }
 
 	public bool Out { get; private set; }
 
 	public void In(GameObject Target, string Name, SearchType SearchMethod, bool recursive, out GameObject FirstChild, out GameObject[] Children, out int ChildrenCount)
 	{
 		List<GameObject> found = new List<GameObject>();
-		if (Target != null) Collect(Target.transform, Name, SearchMethod, recursive, found);
+		if (Target != null) Collect(Target.transform, Name, recursive, found);
 		FirstChild = found.Count > 0 ? found[0] : null;
 		Children = found.ToArray();
 		ChildrenCount = found.Count;
 		Out = true;
 	}
 
-	static void Collect(Transform parent, string name, SearchType how, bool recursive, List<GameObject> found)
+	static void Collect(Transform parent, string name, bool recursive, List<GameObject> found)
 	{
 		foreach (Transform t in parent)
 		{
-			string n = t.name;
-			bool hit = how == SearchType.Matches ? n == name
-				: how == SearchType.StartsWith ? n.StartsWith(name)
-				: how == SearchType.EndsWith ? n.EndsWith(name) : n.Contains(name);
-			if (hit) found.Add(t.gameObject);
-			if (recursive) Collect(t, name, how, true, found);
+			if (t.name == name) found.Add(t.gameObject);
+			if (recursive) Collect(t, name, true, found);
 		}
 	}
 }
