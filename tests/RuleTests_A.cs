@@ -249,7 +249,11 @@ public class RuleTests_A : GameTest
 	[Fact]
 	public void Swipe_TakesTheQuarterAroundEachAxis_AndOnlyTheFirstDirectionOfASwipe()
 	{
+		// A second launch: the first one's runner went with its scene and no longer reads swipes.
+		Launch();
 		StartRun();
+		Do("swipe up");
+		Assert.Single(Log, l => l.StartsWith("swipe UP"));
 		PlayerInput input = Global.player.GetComponent<PlayerInput>();
 		// A finger's swipe at an angle (the start's swipe command only knows the four axes).
 		var cases = new[] { (44.8f, "right"), (45.2f, "up"), (134.8f, "up"), (135.2f, "left"), (224.8f, "left"),
