@@ -162,7 +162,6 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 
 	/// Nothing is drawn, so playing or stopping shows nothing.
-	/// <summary>Particles are only drawn, and there is no renderer here: playing shows nothing.</summary>
 	public class ParticleSystem : Component
 	{
 		public void Play() { }
