@@ -45,7 +45,6 @@ public class GUI_Agreement : MonoBehaviour {
 		else if(goName == "Checkbox_Agree1") {
 			UIToggle toggle = this.GetComponent<UIToggle>();
 			bool isOn = toggle.value;
-			// Only checking a box refreshes the login button; unchecking does nothing here.
 			if(isOn) {
 				//로그인 버튼 활성화
 				GameObject _go = GameObject.Find("Loading");
@@ -53,6 +52,7 @@ public class GUI_Agreement : MonoBehaviour {
 				loading.Update_AgreementButton();
 			}
 			else {
+				GameObject.Find("Loading").GetComponent<Loading>().Update_AgreementButton();
 			}
 		}
 		//개인정보 취급 방침 동의
@@ -66,7 +66,7 @@ public class GUI_Agreement : MonoBehaviour {
 				loading.Update_AgreementButton();
 			}
 			else {
-				
+				GameObject.Find("Loading").GetComponent<Loading>().Update_AgreementButton();
 			}
 		}
 

@@ -122,9 +122,6 @@ public class GUI_GameConfig : MonoBehaviour {
 			else {
 				GameRecord.Instance.IsPushNotify = 0;
 			}
-			
-			Global.tutorialController.Reset ();
-			Global.levelMaker.Reset ();
 		}		
 
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The "Loading" scene (Kakao): the agreement screen, then the login screen. Button_Yes shows once
-/// a tick leaves both agreements (Checkbox_Agree1 and 2 of the agreement screen) ticked.
+/// The "Loading" scene (Kakao): the agreement screen, then the login screen. Button_Yes shows while
+/// both agreements (Checkbox_Agree1 and 2 of the agreement screen) are ticked.
 /// </summary>
 public class Loading : MonoBehaviour
 {

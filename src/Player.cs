@@ -1512,6 +1512,9 @@ public class Player : MonoBehaviour
     #region Metamorphosis
     public void onDie()
     {
+        // A second deadly contact in the same frame finds the player dead already.
+        if (isDead) return;
+
         DebugX.Log("---------------------- Player onDie()");
 
         isDead = true;
@@ -1587,7 +1590,10 @@ public class Player : MonoBehaviour
         _playerAnimation.State = PlayerAnimation.eState.RUN;
 
         // After a continue the player blinks for 6 seconds. The blink also switches on auto-turn
-        // and invulnerability.
+        // and invulnerability; a blink still running from before the death would end inside it and
+        // switch them off, so it stops first.
+        StopCoroutine("Wait_Blink");
+        StopCoroutine("Wait_ContinueBlink");
         StartCoroutine("Wait_ContinueBlink", 6.0f);
 
         // The camera state is forced to Game so input and lateral movement resume at once.

@@ -119,6 +119,7 @@ public class PlayerAnimation : MonoBehaviour {
 		if( _state != eState.RUN ){
 			animation.Stop("run");
 			animation.Stop("turn_run");
+			animation.Stop("turn_run_left");
 		}
 	}
 

@@ -239,7 +239,7 @@ public class PlayerItem : MonoBehaviour
 	
 		// FX
 		Instantiate(itemFx2, transform.position, transform.rotation);
-		ParticleSystem ps = magnetFx.GetComponent<ParticleSystem>();
+		ParticleSystem ps = shieldFx.GetComponent<ParticleSystem>();
 		ps.Play();
 	}	
 	
@@ -281,7 +281,7 @@ public class PlayerItem : MonoBehaviour
 		Player.isShieldItem = false;
 		
 		//FX
-		ParticleSystem ps = magnetFx.GetComponent<ParticleSystem>();
+		ParticleSystem ps = shieldFx.GetComponent<ParticleSystem>();
 		ps.Stop();
 	}
 	
@@ -358,7 +358,7 @@ public class PlayerItem : MonoBehaviour
 		Player.isShieldItem = false;
 	
 		// FX
-		ParticleSystem ps = magnetFx.GetComponent<ParticleSystem>();
+		ParticleSystem ps = shieldFx.GetComponent<ParticleSystem>();
 		ps.Stop();
 	}	
 
@@ -369,6 +369,9 @@ public class PlayerItem : MonoBehaviour
         ps.Stop();
 
         ps = dashFx.GetComponent<ParticleSystem>();
+        ps.Stop();
+
+        ps = shieldFx.GetComponent<ParticleSystem>();
         ps.Stop();
 
         speedFx.particleEmitter.emit = false;

@@ -136,8 +136,8 @@ public class UITable_Mission : MonoBehaviour
 		}
 
 		// After clearing, any SpringPosition on the attached camera is sent back to the origin so
-		// the scroll restarts at the top.
-		SpringPosition sp = camera.GetComponent<SpringPosition>();
+		// the scroll restarts at the top; a table with no camera has none.
+		SpringPosition sp = camera ? camera.GetComponent<SpringPosition>() : null;
 		if ( sp )
 		{
 			Vector3 sp_target = sp.target;

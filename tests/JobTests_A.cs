@@ -16,6 +16,10 @@ public class JobTests_A : GameTest
 		Assert.False(Find("Button_Yes").activeSelf);
 		Do("click Checkbox_Agree2");
 		Assert.True(Find("Button_Yes").activeSelf);
+		// Unticking an agreement hides the button; ticking it again shows it.
+		Do("click Checkbox_Agree1");
+		Assert.False(Find("Button_Yes").activeSelf);
+		Do("click Checkbox_Agree1");
 		Do("click Button_Yes");
 		Assert.Equal("UI (Login)", Top.name);
 

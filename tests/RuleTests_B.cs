@@ -23,7 +23,7 @@ public class RuleTests_B : GameTest
 		int near = 0;
 		for (int seed = 0; seed < 40; seed++) {
 			UnityEngine.Random.seed = seed;
-			Do("click Checkbox_Push");		// the push switch lays the track again
+			Do("click Checkbox_Tutor");		// the tutorial switch lays the track again
 			foreach (GameObject block in Engine.Objects.Where(o => o && o.activeSelf && o.name.StartsWith("Block ") && o.name.EndsWith("(Clone)"))) {
 				List<GameObject> held = Private<ArrayList>(block.GetComponent<Platform>(), "_object_list").Cast<GameObject>().ToList();
 				foreach (GameObject obstacle in held.Where(o => o.tag == "Obstacle")) {
