@@ -29,7 +29,7 @@ public class Platform : MonoBehaviour
 
 	public bool isUsed;
 	private PoolManager poolManager;
-	public Platform.BlockType _blockType = Platform.BlockType.BT_NORMAL;
+	public BlockType _blockType = BlockType.BT_NORMAL;
 	public int _blockDirection;
 	public GameObject _preBlock;
 	public GameObject _nextBlock;
@@ -39,10 +39,10 @@ public class Platform : MonoBehaviour
 
 	private void Awake()
 	{
-		GameObject gameObject = GameObject.Find("PoolManager");
-		if (gameObject)
+		GameObject goPoolManager = GameObject.Find("PoolManager");
+		if (goPoolManager)
 		{
-			this.poolManager = gameObject.GetComponent<PoolManager>();
+			this.poolManager = goPoolManager.GetComponent<PoolManager>();
 		}
 	}
 
@@ -53,11 +53,11 @@ public class Platform : MonoBehaviour
 	{
 		if (this.poolManager == null)
 		{
-			GameObject gameObject = GameObject.Find("PoolManager");
-			this.poolManager = gameObject.GetComponent<PoolManager>();
+			GameObject goPoolManager = GameObject.Find("PoolManager");
+			this.poolManager = goPoolManager.GetComponent<PoolManager>();
 		}
 		this.isUsed = false;
-		this._blockType = Platform.BlockType.BT_NORMAL;
+		this._blockType = BlockType.BT_NORMAL;
 		this._blockDirection = 0;
 		this._preBlock = null;
 		this._nextBlock = null;
@@ -109,55 +109,55 @@ public class Platform : MonoBehaviour
 
 	public void Remove_CloseCoin()
 	{
-		GameObject gameObject = null;
+		GameObject o = null;
 		// At most five obstacles fit here; a sixth on one platform throws
 		// IndexOutOfRangeException.
-		GameObject[] array = new GameObject[5];
-		int num = 0;
+		GameObject[] obstacles = new GameObject[5];
+		int obstacleCount = 0;
 		for (int i = 0; i < this._object_list.Count; i++)
 		{
-			gameObject = (GameObject)this._object_list[i];
-			if (gameObject.tag == "Obstacle")
+			o = (GameObject)this._object_list[i];
+			if (o.tag == "Obstacle")
 			{
-				array[num] = gameObject;
-				num++;
+				obstacles[obstacleCount] = o;
+				obstacleCount++;
 			}
 		}
-		if (num == 0)
+		if (obstacleCount == 0)
 		{
 			return;
 		}
-		GameObject gameObject2 = null;
-		for (int j = 0; j < num; j++)
+		GameObject obstacle = null;
+		for (int j = 0; j < obstacleCount; j++)
 		{
-			gameObject2 = array[j];
+			obstacle = obstacles[j];
 			for (int k = 0; k < this._object_list.Count; k++)
 			{
-				gameObject = (GameObject)this._object_list[k];
+				o = (GameObject)this._object_list[k];
 				// Coins are matched by name, while obstacles are matched by tag.
-				if (gameObject.name.Contains("Coin"))
+				if (o.name.Contains("Coin"))
 				{
-					float num2 = Vector3.Distance(gameObject2.transform.position, gameObject.transform.position);
+					float distance = Vector3.Distance(obstacle.transform.position, o.transform.position);
 					// The duplicate check keeps a coin near two obstacles from being listed, and
 					// so despawned, twice.
-					if (num2 <= 4f && !this.IsFindCoin(gameObject))
+					if (distance <= 4f && !this.IsFindCoin(o))
 					{
-						this.toRemove_list.Add(gameObject);
+						this.toRemove_list.Add(o);
 					}
 				}
 			}
 		}
 		for (int l = 0; l < this.toRemove_list.Count; l++)
 		{
-			gameObject = this.toRemove_list[l];
-			if (gameObject)
+			o = this.toRemove_list[l];
+			if (o)
 			{
-				if (gameObject.activeSelf)
+				if (o.activeSelf)
 				{
-					this.poolManager.Despawn(gameObject);
+					this.poolManager.Despawn(o);
 					// Dropping the coin from the list keeps Empty_ObjectList from despawning it
 					// again when the platform is released.
-					this.RemoveObject(gameObject);
+					this.RemoveObject(o);
 				}
 				else
 				{
