@@ -26,10 +26,10 @@ public class GUI_Asset_SetUp : MonoBehaviour {
 		int level = GameRecord.Instance.Level;
 		label_Level.text = level.ToString();
 		//CANDY
-		int candy = (int)GameRecord.Instance.Candy;
+		int candy = GameRecord.Instance.Candy;
 		label_Candy.text = candy.ToString();
 		//COIN
-		int coin = (int)GameRecord.Instance.Coin;
+		int coin = GameRecord.Instance.Coin;
 		label_Coin.text = coin.ToString();
 	}
 

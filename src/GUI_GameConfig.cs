@@ -50,7 +50,7 @@ public class GUI_GameConfig : MonoBehaviour {
 		// Checkbox Music
 		else if(btnName == "Checkbox_Music") {
 			GameObject soundGO = GameObject.Find ("SoundManager");
-			SoundManager sound = (SoundManager) soundGO.GetComponent<SoundManager>();
+			SoundManager sound = soundGO.GetComponent<SoundManager>();
 						
 			UIToggle checkbox_sound = GetComponent<UIToggle>();
 			bool isSound = checkbox_sound.value;
@@ -71,10 +71,10 @@ public class GUI_GameConfig : MonoBehaviour {
 		// Checkbox - All Sound
 		else if(btnName == "Checkbox_Sound") {
 			GameObject soundGO = GameObject.Find ("SoundManager");
-			SoundManager sound = (SoundManager) soundGO.GetComponent<SoundManager>();
+			SoundManager sound = soundGO.GetComponent<SoundManager>();
 			
 			GameObject aGO = GameObject.Find ("Audio");
-			AudioChannels aCh = (AudioChannels) aGO.GetComponent<AudioChannels>();
+			AudioChannels aCh = aGO.GetComponent<AudioChannels>();
 						
 			UIToggle checkbox_sound = GetComponent<UIToggle>();
 			bool isSound = checkbox_sound.value;

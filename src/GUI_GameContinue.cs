@@ -31,7 +31,7 @@ public class GUI_GameContinue : MonoBehaviour {
 		nguiController = nguiGO.GetComponent<NguiController>();
 		
 		GameObject GO = GameObject.Find ("UnityAdsHelper");
-		unityAdsHelper = (UnityAdsHelper)GO.GetComponent<UnityAdsHelper>();
+		unityAdsHelper = GO.GetComponent<UnityAdsHelper>();
 	}
 	
 	void OnEnable () {

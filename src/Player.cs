@@ -246,7 +246,7 @@ public class Player : MonoBehaviour
     
     public void Inc_Score(int x)
     {
-        score += (float)x;
+        score += x;
     }
     public void Inc_CoinCount(int x)
     {

@@ -8,7 +8,7 @@ public class StartUp : MonoBehaviour
 	/// </summary>
 	void Awake() {
 		Screen.orientation = ScreenOrientation.Portrait;
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 60;
 		UnityEngine.Random.seed = DateTime.Now.Millisecond;
 		string language = Application.systemLanguage.ToString();
