@@ -362,7 +362,7 @@ public class GUI_SelectPlayer : MonoBehaviour {
 		// reset camera position
 		GameObject camera = GameObject.Find("Main Camera");
 		SimpleCamera simpleCameraScript = camera.GetComponent<SimpleCamera>();
-		simpleCameraScript._state = 1;
+		simpleCameraScript._state = SimpleCamera.eState.Intro;
 		
 		// reset player state
 		Global.player.Reset();
@@ -490,7 +490,7 @@ public class GUI_SelectPlayer : MonoBehaviour {
 				
 				GameObject soundObj = GameObject.Find("SoundManager");
 				SoundManager soundMan = soundObj.GetComponent<SoundManager>();
-				if(index == 4) {
+				if(index == Global.ePlayer.Cat) {
 					soundMan.PlayEffect(soundMan.readyCatSound);
 				}
 			}

@@ -23,7 +23,7 @@ public class LevelMaker : MonoBehaviour
 	// A warp gate after this many random blocks of one stage.
 	const int WARP_BLOCKS = 30;
 	const int LAST_STAGE = 3;
-	const int FEVER_STAGE = 4;
+	public const int FEVER_STAGE = 4;
 
 	// Headings 0-3 are the yaw angles 0, 90, 180 and 270; the right of heading h is heading h+1.
 	static readonly Vector3[] DIRS = { new Vector3(0f, 0f, 1f), new Vector3(1f, 0f, 0f), new Vector3(0f, 0f, -1f), new Vector3(-1f, 0f, 0f) };

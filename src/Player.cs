@@ -843,9 +843,9 @@ public class Player : MonoBehaviour
     #region Collision
     void OnTriggerEnter(Collider other)
     {
-        // While the camera is in the Ready state, all trigger contacts are ignored so the player
+        // While the camera is in the title state, all trigger contacts are ignored so the player
         // cannot die or pick up turns during setup.
-        if (Global.mainCamera && Global.cameraScript._state == SimpleCamera.eState.Ready)
+        if (Global.mainCamera && Global.cameraScript._state == SimpleCamera.eState.Title)
             return;
 
         if (other.tag == "Dead Zone")
@@ -1318,7 +1318,7 @@ public class Player : MonoBehaviour
 
         yield return new WaitForSeconds(1.0f);        
 
-        levelMaker.onChange_Stage(4);
+        levelMaker.onChange_Stage(LevelMaker.FEVER_STAGE);
 
         soundManager.PlayFeverBGM();
 

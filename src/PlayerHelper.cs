@@ -183,7 +183,7 @@ public class PlayerHelper : MonoBehaviour
     {
 		if( Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer )
 		{
-			if( Global.cameraScript._state == SimpleCamera.eState.Run ){
+			if( Global.cameraScript._state == SimpleCamera.eState.Game ){
 				// Averages each new reading with the last, so a tilt change reaches about half its
 				// weight in one frame.
 				_inputAccel = (_inputAccel + Input.acceleration) * 0.5f;	// smoothing
@@ -202,7 +202,7 @@ public class PlayerHelper : MonoBehaviour
 			    }
 			}
 		}else{
-	        if( Global.cameraScript._state == SimpleCamera.eState.Run )
+	        if( Global.cameraScript._state == SimpleCamera.eState.Game )
 			{
 				moveDirection.x = Input.GetAxis("Horizontal");
 
@@ -224,7 +224,7 @@ public class PlayerHelper : MonoBehaviour
 		Check_Turn();
 		Check_CenterCorrection();
 
-		if( Global.cameraScript._state == SimpleCamera.eState.Run )
+		if( Global.cameraScript._state == SimpleCamera.eState.Game )
 		{
 			canMoveRight = true;
 			canMoveLeft = true;

@@ -7,10 +7,10 @@ using UnityEngine;
 public class SimpleCamera : MonoBehaviour
 {
 	// The values of _state; Fall and ZoomIn are states this camera never enters itself.
-	public static class eState { public const int Title = 0, Ready = 0, Intro = 1, Game = 2, Run = 2, Fall = 3, ZoomIn = 4; }
+	public static class eState { public const int Title = 0, Intro = 1, Game = 2, Fall = 3, ZoomIn = 4; }
 
 	public Transform whoToLookAt;
-	public int _state = 0;
+	public int _state = eState.Title;
 	
 	public Material[] skyboxMaterials;
 
@@ -60,19 +60,19 @@ public class SimpleCamera : MonoBehaviour
 			return;
 		
 		// Title
-		if(_state == 0) {
+		if(_state == eState.Title) {
 			State_Title();
 			return;
 		}
 
 		// Game Intro
-		if(_state == 1) {
+		if(_state == eState.Intro) {
 			State_GameIntro();
 			return;
 		}
 		
 		// Game
-		if(_state == 2) {
+		if(_state == eState.Game) {
 			State_Game();
 			return;
 		}
@@ -105,7 +105,7 @@ public class SimpleCamera : MonoBehaviour
 			
 			// Looked up here, so State_Game must not run before the intro has passed.
 			characterMotor = whoToLookAt.gameObject.GetComponent<CharacterMotor>();
-			_state = 2;
+			_state = eState.Game;
 		}
 		transform.LookAt(whoToLookAt);
 	}
