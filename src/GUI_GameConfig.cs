@@ -52,12 +52,12 @@ public class GUI_GameConfig : MonoBehaviour {
 			GameObject soundGO = GameObject.Find ("SoundManager");
 			SoundManager sound = soundGO.GetComponent<SoundManager>();
 						
-			UIToggle checkbox_sound = GetComponent<UIToggle>();
-			bool isSound = checkbox_sound.value;
+			UIToggle checkbox_music = GetComponent<UIToggle>();
+			bool isMusic = checkbox_music.value;
 			
 			// Music and the saved flag change together, so the setting is kept the same after a
 			// restart.
-			if(isSound) {
+			if(isMusic) {
 				DebugX.Log ("OnClick () = Music On");	
 				sound.SetBGMVolume(1);
 				GameRecord.Instance.IsMusic = 1;

@@ -30,8 +30,8 @@ public class GUI_GameContinue : MonoBehaviour {
 		GameObject nguiGO = GameObject.Find ("NguiController");
 		nguiController = nguiGO.GetComponent<NguiController>();
 		
-		GameObject GO = GameObject.Find ("UnityAdsHelper");
-		unityAdsHelper = GO.GetComponent<UnityAdsHelper>();
+		GameObject adsGO = GameObject.Find ("UnityAdsHelper");
+		unityAdsHelper = adsGO.GetComponent<UnityAdsHelper>();
 	}
 	
 	void OnEnable () {

@@ -75,10 +75,10 @@ public class GUI_SelectPlayer : MonoBehaviour {
 			
 			NGUITools.SetActive(lp_playerDesc[playerIndex], true);
 			
-			int items = GameRecord.Instance.playerItems[playerIndex];
-			// Owned characters (items == 1) all share start button 0; its Check mark shows only
+			int unlock = GameRecord.Instance.playerItems[playerIndex];
+			// Owned characters (unlock == 1) all share start button 0; its Check mark shows only
 			// for the currently chosen character. Locked characters show their own buy button.
-			if(items == 1) {
+			if(unlock == 1) {
 				Helper.SetActiveRecursively(lp_startButton[0], true);
 				
 				GameObject check = Helper.FindChild(lp_startButton[0], "Check");
@@ -111,8 +111,8 @@ public class GUI_SelectPlayer : MonoBehaviour {
 				Helper.SetActiveRecursively(lp_startButton[i], false);
 			}
 			
-			int items = GameRecord.Instance.playerItems[playerIndex];
-			if(items == 1) {
+			int unlock = GameRecord.Instance.playerItems[playerIndex];
+			if(unlock == 1) {
 				DebugX.Log ("[SetActive_PlayerButton] unlock == 1");
 				Helper.SetActiveRecursively(lp_startButton[0], true);
 				GameObject check = Helper.FindChild(lp_startButton[0], "Check");
@@ -290,12 +290,12 @@ public class GUI_SelectPlayer : MonoBehaviour {
 		if (_touchDownPosition != Input.mousePosition) {
 			// Figure out the world delta from previous position to current position
 			Vector3 touchPosition = Input.mousePosition;
-			Vector3 touchPosition2 = _targetCamera.transform.position;
+			Vector3 cameraPosition = _targetCamera.transform.position;
 			// Camera moves opposite to the finger: dragging left by one world unit moves the
 			// camera right by one.
-			touchPosition2.x += GetPositionInWorld(_touchDownPosition).x - GetPositionInWorld(touchPosition).x;
+			cameraPosition.x += GetPositionInWorld(_touchDownPosition).x - GetPositionInWorld(touchPosition).x;
 			
-			_targetCamera.transform.position = touchPosition2;
+			_targetCamera.transform.position = cameraPosition;
 			// Stored each frame so the next delta is measured from this position, not from the
 			// first touch.
 			_touchDownPosition = touchPosition;

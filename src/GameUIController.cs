@@ -154,8 +154,8 @@ public class GameUIController : MonoBehaviour
 	{
 		// Assumes an object named exactly "NguiController" exists in the scene. Without it, Find
 		// returns null and Push/PopWindow fail.
-		GameObject objUIRoot = GameObject.Find("NguiController");
-		nguiController = objUIRoot.GetComponent<NguiController>();
+		GameObject objNguiController = GameObject.Find("NguiController");
+		nguiController = objNguiController.GetComponent<NguiController>();
 	}
 
 	/// <summary>

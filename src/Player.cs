@@ -1386,11 +1386,11 @@ public class Player : MonoBehaviour
     {
         playerVelocity.y = speedJump;
         
-        float cameraRotationY = 0;
+        float elapsedTime = 0;
         // The loop runs for about one second of game time. It works in the player's local axes and
         // re-transforms the velocity every frame.
         while (true) {
-            cameraRotationY += 1.0f * Time.deltaTime;
+            elapsedTime += 1.0f * Time.deltaTime;
 
             playerVelocity.x = moveDirection.x * speedLeftRight;
             playerVelocity.y -= gravity * Time.deltaTime;
@@ -1401,7 +1401,7 @@ public class Player : MonoBehaviour
 
             yield return null;
             
-            if (cameraRotationY >= 1.0)
+            if (elapsedTime >= 1.0)
                 break;
         }
     }

@@ -108,11 +108,11 @@ public class PlayerHelper : MonoBehaviour
 			{
 				DebugX.Log("[Player] AutoTurn BT_BOTH_TURN");
 				// Values 0-4 and 9 turn right, 5-8 turn left, so right is taken 6 times in 10.
-				int randdd = Random.Range(0,10);
-				if( randdd >= 0 && randdd < 5 ){
+				int randNum = Random.Range(0,10);
+				if( randNum >= 0 && randNum < 5 ){
 					this.Turn("Right");
 				}
-				else if( randdd >= 5 && randdd < 9 ){
+				else if( randNum >= 5 && randNum < 9 ){
 					this.Turn("Left");
 				}
 				else{
@@ -172,9 +172,9 @@ public class PlayerHelper : MonoBehaviour
 				isCenterCorrection = false;
 				moveDirection.x = 0;
 				
-				Vector3 ppp = new Vector3(_curPlatformPosX, pos.y, pos.z);
-				ppp = transform.TransformDirection(ppp);
-				transform.position = ppp;
+				Vector3 new_pos = new Vector3(_curPlatformPosX, pos.y, pos.z);
+				new_pos = transform.TransformDirection(new_pos);
+				transform.position = new_pos;
 			}
 		}
 	}
@@ -237,16 +237,16 @@ public class PlayerHelper : MonoBehaviour
 			if( (pos.x - _curPlatformPosX) >= diffX ){
 				canMoveRight = false;
 
-				Vector3 ppp = new Vector3(_curPlatformPosX+diffX, pos.y, pos.z);
-				ppp = transform.TransformDirection(ppp);
-				transform.position = ppp;
+				Vector3 new_pos = new Vector3(_curPlatformPosX+diffX, pos.y, pos.z);
+				new_pos = transform.TransformDirection(new_pos);
+				transform.position = new_pos;
 			}
 			if( (pos.x - _curPlatformPosX) <= -diffX ){
 				canMoveLeft = false;
 
-				Vector3 ppp = new Vector3(_curPlatformPosX-diffX, pos.y, pos.z);
-				ppp = transform.TransformDirection(ppp);
-				transform.position = ppp;
+				Vector3 new_pos = new Vector3(_curPlatformPosX-diffX, pos.y, pos.z);
+				new_pos = transform.TransformDirection(new_pos);
+				transform.position = new_pos;
 			}
 		}
 

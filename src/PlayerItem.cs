@@ -31,16 +31,16 @@ public class PlayerItem : MonoBehaviour
 	{
 		// Every object named here must be in the scene when Start runs, or the GetComponent calls
 		// that follow throw.
-		GameObject g = GameObject.Find("SoundManager");
-		soundManager = g.GetComponent<SoundManager>();
-		GameObject g2 = GameObject.Find("Audio");
-		audioChannel = g2.GetComponent<AudioChannels>();
+		GameObject gSoundManager = GameObject.Find("SoundManager");
+		soundManager = gSoundManager.GetComponent<SoundManager>();
+		GameObject gAudioChannel = GameObject.Find("Audio");
+		audioChannel = gAudioChannel.GetComponent<AudioChannels>();
 	
 		GameObject gLevelMaker = GameObject.Find("LevelMaker");
 		levelMaker = gLevelMaker.GetComponent<LevelMaker>();	
 		
-		GameObject gameUIController = GameObject.Find("GameUIController");
-		_gameUIController = gameUIController.GetComponent<GameUIController>();
+		GameObject gGameUIController = GameObject.Find("GameUIController");
+		_gameUIController = gGameUIController.GetComponent<GameUIController>();
 	}
 	
 	//------------------------------------------------------

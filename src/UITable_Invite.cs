@@ -110,21 +110,21 @@ public class UITable_Invite : MonoBehaviour
 	{
 		// Static widgets are unlocked around the change and restored, so adding a child stays
 		// visible to the panel.
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		GameObject Result = NGUITools.AddChild (gameObject, itemPrefab);
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 		
 		return Result;
 	}
 	
 	public void refresh()
 	{
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		table.Reposition();
 		panel.Refresh();
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 	
 	/// <summary>
@@ -139,7 +139,7 @@ public class UITable_Invite : MonoBehaviour
 			return;
 		}
 		
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		
 		//리스트 역순으로 삭제
@@ -159,6 +159,6 @@ public class UITable_Invite : MonoBehaviour
 			NGUITools.DestroyImmediate( childGameObject );
 		}
 		
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 }

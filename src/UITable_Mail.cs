@@ -70,10 +70,10 @@ public class UITable_Mail : MonoBehaviour
 	
 	public GameObject addItem()
 	{
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		GameObject Result = NGUITools.AddChild (gameObject, itemPrefab);
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 		
 		return Result;
 	}
@@ -84,11 +84,11 @@ public class UITable_Mail : MonoBehaviour
 	/// </summary>
 	public void refresh()
 	{
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		table.Reposition();
 		panel.Refresh();
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 	
 	/// <summary>
@@ -102,7 +102,7 @@ public class UITable_Mail : MonoBehaviour
 			return;
 		}
 		
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		
 		//리스트 역순으로 삭제
@@ -122,6 +122,6 @@ public class UITable_Mail : MonoBehaviour
 			NGUITools.DestroyImmediate( childGameObject );
 		}
 		
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 }

@@ -89,21 +89,21 @@ public class UITable_Mission : MonoBehaviour
 	
 	public GameObject addItem()
 	{
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		GameObject Result = NGUITools.AddChild (gameObject, itemPrefab);
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 		
 		return Result;
 	}
 	
 	public void refresh()
 	{
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		table.Reposition();
 		panel.Refresh();
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 	
 	public void removeItemAll()
@@ -115,7 +115,7 @@ public class UITable_Mission : MonoBehaviour
 			return;
 		}
 		
-		bool bind = panel.widgetsAreStatic;
+		bool isStatic = panel.widgetsAreStatic;
 		panel.widgetsAreStatic = false;
 		
 		//리스트 역순으로 삭제
@@ -145,6 +145,6 @@ public class UITable_Mission : MonoBehaviour
 			sp.target = sp_target;
 		}
 		
-		panel.widgetsAreStatic = bind;
+		panel.widgetsAreStatic = isStatic;
 	}
 }
