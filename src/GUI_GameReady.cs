@@ -242,7 +242,7 @@ public class GUI_GameReady : MonoBehaviour {
 		GUI_GameReady_SetUp c_GUI_GameReady_SetUp = Global.gameUIController.gui_GameReady_SetUp;
 	
 		UILabel o_UILabel = c_GUI_GameReady_SetUp.gui_BoostItem_CountLabels[itemIndex];
-		o_UILabel.text = string.Empty + count;
+		o_UILabel.text = count.ToString();
 	}
 
 	/// <summary>

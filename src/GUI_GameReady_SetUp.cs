@@ -102,7 +102,6 @@ public class GUI_GameReady_SetUp : MonoBehaviour {
 		int MAX_EQUIP_ITEM = 5; 
 		int[] equipItems = GameRecord.Instance.equipItems;
 		
-		GameObject[] gui_EquipItem_Gages = this.gui_EquipItem_Gages;
 		int itemIndex = Global.selectEquipItem;
 
 		for( int i = 0 ; i < equipItems[itemIndex] ; i++ )
@@ -214,7 +213,7 @@ public class GUI_GameReady_SetUp : MonoBehaviour {
 		{
 			int count = boostItems[i];
 			UILabel o_UILabel = gui_BoostItem_CountLabels[i];
-			o_UILabel.text = string.Empty + count;
+			o_UILabel.text = count.ToString();
 		}
 	}
 	

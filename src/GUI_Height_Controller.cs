@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class GUI_Height_Controller : MonoBehaviour {
 
-	public GUI_Height_Controller()
-	{
-	}
-
 	/// <summary>
 	/// Taller screens (height over width above 1.5) get a UI height of 960, others 800. For
 	/// example, 768x1024 gives 1.33, so 800.

@@ -52,8 +52,6 @@ public class UITable_Invite : MonoBehaviour
 			if( friend == null )
 				continue;
 
-			friend = KakaoFriends.Instance.friends[i];
-
 			isInvite = true;
 			// Friends who block messages get an inactive invite toggle.
 			if( friend.messageBlocked )
