@@ -1,4 +1,4 @@
-// Rules the jobs 18-34 rest on, and the mended joins of the first-commit code, each played through
+// Rules the jobs 18-34 rest on, the camera state and the chosen character, each played through
 // the start's scenes and typed commands.
 using System.Collections;
 using System.Collections.Generic;
@@ -94,7 +94,7 @@ public class RuleTests_B : GameTest
 
 	#endregion
 
-	#region Mended joins
+	#region Camera state and the chosen character
 
 	[Fact]
 	public void CameraStates_TheTitleIgnoresContacts()
